@@ -1,0 +1,87 @@
+using System;
+using Boo.Lang;
+using Boo.Lang.Runtime;
+
+/// <summary>
+/// Lever clicked by the player: plays itself, calls Use on a linked object, and can swing the
+/// camera to another animated object for timeToReset seconds.
+/// </summary>
+[Serializable]
+public class scriptLever : UnityEngine.MonoBehaviour
+{
+    public UnityEngine.GameObject someObject;
+    public UnityEngine.GameObject someOBJAnimation;
+    public float timeToReset;
+    public float timeOfCameraMovement;
+    private SmoothFollow2D cameraScript;
+    private object tempPlayer;
+    private UnityEngine.GameObject cameraa;
+    public scriptLever()
+    {
+        timeToReset = 5;
+        timeOfCameraMovement = 1;
+    }
+
+    public void  Start()
+    {
+        // cameraScript is only looked up when someObject is set, yet Use reads it whenever
+        // someOBJAnimation is set.
+        if ((bool) someObject)
+        {
+            this.cameraScript = (SmoothFollow2D)(object)UnityEngine.GameObject.FindGameObjectWithTag("MainCamera").GetComponent("SmoothFollow2D");
+        }
+        this.cameraa = UnityEngine.GameObject.FindGameObjectWithTag("MainCamera").gameObject;
+    }
+
+    public void  OnTriggerStay(UnityEngine.Collider other)
+    {
+        // Needs the player in range, the cursor raycast resting on this lever, and the click down
+        // on this very frame.
+        if (other.tag == "Player" && scriptRaycast.castedObject == this.gameObject && UnityEngine.Input.GetMouseButtonDown(0))
+        {
+            Use();
+        }
+    }
+
+    public void  Use()
+    {
+        this.animation.Play();
+        this.audio.Play();
+        // Disabling the trigger makes the lever single-use.
+        this.transform.collider.enabled = false;
+        if ((bool) someObject)
+        {
+            // The target component is found by the name "script" plus the object's name, so
+            // renaming the object breaks the link.
+            UnityScript.Lang.UnityRuntimeServices.Invoke(someObject.GetComponent("script" + someObject.name), "Use", new object[0], typeof(UnityEngine.MonoBehaviour));
+        }
+        if ((bool) someOBJAnimation)
+        {
+            // The current target is saved so ResetCamera can hand the camera back.
+            this.tempPlayer = this.cameraScript.target;
+            this.cameraScript.smoothTime = timeOfCameraMovement;
+            this.cameraScript.target = someOBJAnimation.transform;
+            someOBJAnimation.animation.Play();
+            // Example: timeToReset 5 and timeOfCameraMovement 1 keep the camera away 5 s, return
+            // over smoothTime 1, and restore 0.5 one second later.
+            Invoke("ResetCamera", timeToReset);
+        }
+    }
+
+    public void  ResetCamera()
+    {
+        SmoothFollow2D followScript = this.cameraScript;
+        object previousTarget = this.tempPlayer;
+        if (!(previousTarget is UnityEngine.Transform))
+        {
+            previousTarget = Boo.Lang.Runtime.RuntimeServices.Coerce(previousTarget, typeof(UnityEngine.Transform));
+        }
+        followScript.target = ((UnityEngine.Transform)previousTarget);
+        Invoke("ResetSpeed", timeOfCameraMovement);
+    }
+
+    public void  ResetSpeed()
+    {
+        this.cameraScript.smoothTime = .5f;
+    }
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+[System.Serializable]
+public class scriptSound : MonoBehaviour
+{
+	public float volume;
+	[System.NonSerialized]
+	public static bool playerJump;
+
+	static scriptSound()
+	{
+		playerJump = false;
+		return;
+	}
+
+	public scriptSound()
+	{
+		return;
+	}
+
+	public virtual void Start()
+	{
+		((Component) this).audio.Play();
+		return;
+	}
+
+	public virtual void Update()
+	{
+		return;
+	}
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+
+[System.Serializable]
+public class scriptSpawnEnemies : MonoBehaviour
+{
+	public Transform Archer;
+	public Transform MagicBarrier;
+	public Transform Magi;
+	public float volume;
+
+	public scriptSpawnEnemies()
+	{
+		return;
+	}
+
+	public virtual void Start()
+	{
+		return;
+	}
+
+	public virtual void Update()
+	{
+		return;
+	}
+
+	public virtual void OnTriggerEnter(Collider other)
+	{
+		if ((((Component) other.transform).tag == "Player")) {
+			// The clip plays at the player's position, not at this trigger.
+			AudioSource.PlayClipAtPoint(((Component) this).audio.clip, other.transform.position, this.volume);
+			((Component) MagicBarrier).audio.Play();
+			foreach (Transform obj in MagicBarrier){
+				// The barrier's player collider child has no emitter to switch on, so it is
+				// skipped.
+				if ((obj.transform.name != "ZBarrierCollForPlayer")) {
+					obj.transform.particleEmitter.emit = true;
+				}
+			}
+			UnityScript.Lang.UnityRuntimeServices.Invoke(((Component) Magi.transform).GetComponent("EnemyAIMagi"), "Spawn", new object[0], typeof(MonoBehaviour));
+			((Component) this).active = false;
+		}
+		return;
+	}
+}

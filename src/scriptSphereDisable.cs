@@ -1,0 +1,40 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class scriptSphereDisable : MonoBehaviour
+{
+	public GameObject sphere;
+
+	public scriptSphereDisable()
+	{
+		return;
+	}
+
+	public virtual void Start()
+	{
+		// Hides the sphere when the static checkpoint flag is already set at start.
+		if (scriptPauseMenu.checkpoint)
+		{
+			sphere.active = false;
+			return;
+		}
+		return;
+	}
+
+	public virtual void Update()
+	{
+		return;
+	}
+
+	/// <summary>
+	/// Shows the Checkpoint child of prefabEndLevelGUI for one second, and must be run as a
+	/// coroutine.
+	/// </summary>
+	public virtual IEnumerator Show()
+	{
+		GameObject.Find("prefabEndLevelGUI").transform.Find("Checkpoint").active = true;
+		yield return new WaitForSeconds(1);
+		GameObject.Find("prefabEndLevelGUI").transform.Find("Checkpoint").active = false;
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+ /// <summary>
+ /// This component has no behaviour.
+ /// </summary>
+ [System.Serializable]
+public class scriptStopFollow : MonoBehaviour
+{
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class scriptTrampoline : MonoBehaviour {
+	
+	/// <summary>
+	/// Pushes any entering object tagged Player through its CharacterController, once per entry.
+	/// </summary>
+	public virtual void  OnTriggerEnter ( Collider other   ){
+		if (other.tag == "Player")
+		{
+			((CharacterController)other.GetComponent("CharacterController")).SimpleMove(Vector3.up * 100);
+		}
+	}
+	
+	public virtual void  Main (){}
+}

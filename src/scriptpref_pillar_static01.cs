@@ -1,0 +1,91 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class scriptpref_pillar_static01 : MonoBehaviour {
+	public float highest;
+	public float lowest;
+	public float speedUp;
+	public float speedDown;
+	public float speedStopDown;
+	public float delay;
+	public float down1;
+	public float up1;
+	public float volume;
+	
+	public scriptpref_pillar_static01 () {
+	}
+	
+	public virtual void Use () {
+		float y;
+		Vector3 position;
+		// Each call sinks by a fixed speedDown with no deltaTime, so the speed depends on how
+		// often this is called; it stops once at or below lowest.
+		if (((Component)this).transform.position.y > lowest) {
+			y = ((Component)this).transform.position.y - speedDown;
+			position = ((Component)this).transform.position;
+			float y_0;
+			position.y = y_0 = y;
+			Vector3 position_1;
+			((Component)this).transform.position = position_1 = position;
+		}
+	}
+	
+	public virtual IEnumerator UseUp () {
+		// Rises by speedUp each step only while the ground trigger flag stays set; clearing the
+		// flag ends the coroutine.
+		while (scriptGroundTrigger.onTrigger) {
+			yield return new WaitForSeconds (0);
+			if (((Component)this).transform.position.y < highest) {
+				float y_0;
+				float y = y_0 = ((Component)this).transform.position.y + speedUp;
+				Vector3 position;
+				Vector3 position_1 = position = ((Component)this).transform.position;
+				float y_1;
+				position_1.y = y_1 = y;
+				Vector3 position_2;
+				((Component)this).transform.position = position_2 = position_1;
+			}
+		}
+	}
+	
+	/// <summary>
+	/// After delay, snaps y to highest and steps it down by speedStopDown per wait. A speedStopDown
+	/// of zero or less never ends the loop.
+	/// </summary>
+	public virtual IEnumerator UseStopDown () {
+		yield return new WaitForSeconds (delay);
+		print ("HI " + highest);
+		print ("LO " + lowest);
+		((Component)this).audio.Play ();
+		float i = highest;
+		while (i > lowest) {
+			yield return new WaitForSeconds (0);
+			float y_0;
+			float y = y_0 = i;
+			Vector3 position;
+			Vector3 position_1 = position = ((Component)this).transform.position;
+			float y_1;
+			position_1.y = y_1 = y;
+			Vector3 position_2;
+			((Component)this).transform.position = position_2 = position_1;
+			// The last y written is still above lowest; e.g. highest 5, lowest 0, step 2 sets 5,
+			// 3, 1.
+			i -= speedStopDown;
+		}
+		((Component)this).audio.Stop ();
+	}
+	
+	public virtual IEnumerator Use2 () {
+		print ("USE2");
+		((Component)this).audio.Play ();
+		((Component)this).animation.Play ("PillarDown");
+		// Sound lasts exactly as long as the PillarDown clip, so the clip must exist on the
+		// animation.
+		yield return new WaitForSeconds (((Component)this).animation["PillarDown"].clip.length);
+		((Component)this).audio.Stop ();
+	}
+	
+	public virtual void Main () {
+	}
+}
