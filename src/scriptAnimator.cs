@@ -406,7 +406,7 @@ public class scriptAnimator : MonoBehaviour {
 		// Hides the player's mesh while the ragdoll stands in for it.
 		pelvis.renderer.enabled = false;
 		
-		(transform.GetComponent("PlayerHealth") as PlayerHealth).alive = false;
+		PlayerHealth.alive = false;
 		(transform.GetComponent("PlayerHealth") as PlayerHealth).curHealth = 0;
 		
 	}

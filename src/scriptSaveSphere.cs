@@ -33,7 +33,7 @@ public class scriptSaveSphere : MonoBehaviour
 			if (flag2)
 			{
 				AudioClip clip = ((Component)this).audio.clip;
-				Vector3 position = ((Component)other.transform).position;
+				Vector3 position = other.transform.position;
 				// Plays the sound at the player's position with PlayClipAtPoint rather than from
 				// this object's own AudioSource, so it keeps playing after this object is
 				// destroyed.
