@@ -49,7 +49,7 @@ public class BulletScript : MonoBehaviour
 				isTriggered = false;
 				// Abs keeps the change negative even if the damage is set below zero.
 				UnityRuntimeServices.Invoke((object)other.gameObject.GetComponent("PlayerHealth"), "AddjustCurrentHealth", new object[] {-Mathf.Abs(fireballDamage)}, typeof(MonoBehaviour));
-				UnityRuntimeServices.Invoke((object)RuntimeServices.Invoke((object)UnityRuntimeServices.GetProperty(kamera, "transform"), "GetComponent", new object[] {"ImageEffect"}), "ImageEffect", new object[] {}, typeof(MonoBehaviour));
+				UnityRuntimeServices.Invoke((object)RuntimeServices.Invoke((object)UnityRuntimeServices.GetProperty(kamera, "transform"), "GetComponent", new object[] {"CameraImageEffect"}), "ImageEffect", new object[] {}, typeof(MonoBehaviour));
 				UnityRuntimeServices.Invoke((object)other.gameObject.GetComponent("PlayerHealth"), "RegenTimer", new object[] {}, typeof(MonoBehaviour));
 				UnityEngine.Object.Destroy(gameObject);
 				print("fire");

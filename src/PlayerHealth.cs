@@ -75,7 +75,7 @@ public class PlayerHealth : UnityEngine.MonoBehaviour
 
 	public virtual void AddjustCurrentHealth(dynamic adj)
 	{
-		curHealth += adj;
+		curHealth += (int)adj;
 		// Anything below 1 becomes 0, so health is never negative.
 		if (curHealth < 1)
 		{
@@ -136,8 +136,10 @@ public class PlayerHealth : UnityEngine.MonoBehaviour
 		hit = 0;
 	}
 
-	public virtual void Sound()
+	public virtual void GetSound()
 	{
+		audio.clip = getHitSound;
+		audio.Play();
 	}
 
 	public virtual void Main()

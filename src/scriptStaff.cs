@@ -40,8 +40,8 @@ public class scriptStaff : MonoBehaviour
 				
 					Component _playerHealth = target.transform.GetComponent("PlayerHealth");
 					(_playerHealth as dynamic).AddjustCurrentHealth(-10);
-					((kamera as GameObject).transform.GetComponent("ImageEffect") as dynamic).ImageEffect();
-					(_playerHealth as dynamic).RegenTimer();
+					UnityScript.Lang.UnityRuntimeServices.Invoke((kamera as GameObject).transform.GetComponent("CameraImageEffect"), "ImageEffect", new object[0], typeof(MonoBehaviour));
+					UnityScript.Lang.UnityRuntimeServices.Invoke(_playerHealth, "RegenTimer", new object[0], typeof(MonoBehaviour));
 				}
 				// This is cleared even when no damage was dealt, so the rest of the swing does
 				// nothing.

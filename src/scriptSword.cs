@@ -78,8 +78,8 @@ public class scriptSword : MonoBehaviour
 					Component _playerHealth = target.transform.GetComponent("PlayerHealth");
 					(_playerHealth as dynamic).GetSound();
 					(_playerHealth as dynamic).AddjustCurrentHealth(-Mathf.Abs(attack1Damage));
-					((kamera as GameObject).transform.GetComponent("ImageEffect") as dynamic).ImageEffect();
-					(_playerHealth as dynamic).RegenTimer();
+					UnityScript.Lang.UnityRuntimeServices.Invoke((kamera as GameObject).transform.GetComponent("CameraImageEffect"), "ImageEffect", new object[0], typeof(MonoBehaviour));
+					UnityScript.Lang.UnityRuntimeServices.Invoke(_playerHealth, "RegenTimer", new object[0], typeof(MonoBehaviour));
 				}
 				isTriggered = false;
 			}
@@ -90,8 +90,8 @@ public class scriptSword : MonoBehaviour
 					Component _playerHealth = target.transform.GetComponent("PlayerHealth");
 					(_playerHealth as dynamic).GetSound();
 					(_playerHealth as dynamic).AddjustCurrentHealth(-Mathf.Abs(attack2Damage));
-					((kamera as GameObject).transform.GetComponent("ImageEffect") as dynamic).ImageEffect();
-					(_playerHealth as dynamic).RegenTimer();
+					UnityScript.Lang.UnityRuntimeServices.Invoke((kamera as GameObject).transform.GetComponent("CameraImageEffect"), "ImageEffect", new object[0], typeof(MonoBehaviour));
+					UnityScript.Lang.UnityRuntimeServices.Invoke(_playerHealth, "RegenTimer", new object[0], typeof(MonoBehaviour));
 				}
 				isTriggered = false;
 			}
@@ -102,8 +102,8 @@ public class scriptSword : MonoBehaviour
 					Component _playerHealth = target.transform.GetComponent("PlayerHealth");
 					(_playerHealth as dynamic).GetSound();
 					(_playerHealth as dynamic).AddjustCurrentHealth(-Mathf.Abs(attack3Damage));
-					((kamera as GameObject).transform.GetComponent("ImageEffect") as dynamic).ImageEffect();
-					(_playerHealth as dynamic).RegenTimer();
+					UnityScript.Lang.UnityRuntimeServices.Invoke((kamera as GameObject).transform.GetComponent("CameraImageEffect"), "ImageEffect", new object[0], typeof(MonoBehaviour));
+					UnityScript.Lang.UnityRuntimeServices.Invoke(_playerHealth, "RegenTimer", new object[0], typeof(MonoBehaviour));
 				}
 				isTriggered = false;
 			}

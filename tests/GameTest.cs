@@ -65,4 +65,69 @@ public abstract class GameTest
 	}
 
 	protected static bool Drawn(string text) => GUI.Drawn.Any(c => c.text == text);
+
+	protected static readonly Vector3 ScreenCentre = new Vector3(512, 384, 0);
+
+	/// <summary>The player as the level scenes hold him: children 0 (followed), 1, 2, poorboy_root/Hips, 4 and PlayerRun.</summary>
+	protected static GameObject Player(Vector3 position = default)
+	{
+		GameObject player = Obj("Player", position, null, "Player");
+		foreach (string child in new[] { "CameraTarget", "Child1", "Child2", "poorboy_root", "Child4", "PlayerRun" })
+			Obj(child, position, player.transform);
+		Obj("Hips", position, player.transform.Find("poorboy_root")).AddComponent<Renderer>();
+		player.transform.Find("PlayerRun").gameObject.AddComponent<AudioSource>();
+		player.transform.Find("PlayerRun").gameObject.AddComponent<scriptRun>();
+		player.AddComponent<CharacterController>();
+		player.AddComponent<BoxCollider>();
+		player.AddComponent<CharacterMotor>();
+		player.AddComponent<PlatformInputController>();
+		Clips(player, "Idle", "runForward", "jump", "secondJump", "jumpBack", "Falling", "landIdle", "runLand", "damageStatic",
+			"attack1", "attack2", "attack3", "pickup", "slide", "balanceIdle", "balanceForward", "onGround");
+		AudioSource source = player.AddComponent<AudioSource>();
+		player.AddComponent<scriptAnimator>().AudioSource1 = source;
+		GameObject dagger = Obj("Dagger", new Vector3(0, -100, 0), null, "Dagger");
+		Obj("Blade", dagger.transform.position, dagger.transform, "Dagger").AddComponent<scriptDagger>().gameObject.AddComponent<BoxCollider>();
+		scriptAttack attack = player.AddComponent<scriptAttack>();
+		attack.AudioSource1 = source;
+		attack.daggerGO = dagger;
+		player.AddComponent<PlayerHealth>();
+		player.AddComponent<scriptSlowMO>();
+		return player;
+	}
+
+	/// <summary>The MainCamera-tagged camera, looking along +z from 10 above and 10 behind the player.</summary>
+	protected static GameObject MainCamera()
+	{
+		GameObject camera = Obj("Main Camera", new Vector3(0, 10, -10), null, "MainCamera");
+		camera.AddComponent<Camera>();
+		SmoothFollow2D follow = camera.AddComponent<SmoothFollow2D>();
+		follow.distanceY = 10;
+		follow.distanceZ = -10;
+		scriptRaycast raycast = camera.AddComponent<scriptRaycast>();
+		raycast.cursorNormal = new Texture2D { name = "cursorNormal" };
+		raycast.cursorInteractable = new Texture2D { name = "cursorInteractable" };
+		raycast.cursorAttack = new Texture2D { name = "cursorAttack" };
+		Clips(camera, "VignetteIntensity");
+		camera.AddComponent<AudioSource>();
+		camera.AddComponent<CameraImageEffect>();
+		camera.AddComponent<Vignetting>().enabled = false;
+		camera.AddComponent<GrayscaleEffect>().enabled = false;
+		return camera;
+	}
+
+	/// <summary>Holds the left mouse button down for one frame at the screen point.</summary>
+	protected static void ClickAt(Vector3 screenPoint)
+	{
+		Input.mousePosition = screenPoint;
+		Input.SetMouseButton(0, true);
+		Host.Step();
+		Input.SetMouseButton(0, false);
+	}
+
+	protected static void Enter(GameObject trigger, GameObject other, string message = "OnTriggerEnter") =>
+		trigger.SendMessage(message, other.collider);
+
+	protected static void Collide(GameObject target, GameObject other) => target.SendMessage("OnCollisionEnter", new Collision(other.collider));
+
+	protected static void Near(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
 }
