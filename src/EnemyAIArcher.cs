@@ -60,7 +60,7 @@ using System.Collections.Generic;
 
 		if(hand == null)
 			// finding child spawn point - used for shooting
-			hand = transform.Find("\u000CireballSpawnPoint");
+			hand = transform.Find("fireballSpawnPoint");
 
 		if(fireball == null)
 			// shooting

@@ -49,7 +49,7 @@ public class EnemyAIMagi : MonoBehaviour
 						player = GameObject.FindGameObjectWithTag ("Player").transform;
 				// Get the hand
 				if (hand == null)
-						hand = transform.Find ("\fireballSpawnPoint");
+						hand = transform.Find ("fireballSpawnPoint");
 				// Load up the fireball
 				if (fireball == null)
 						fireball = GameObject.Find ("prefabFireBall");

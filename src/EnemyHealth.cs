@@ -62,7 +62,7 @@ public class EnemyHealth : MonoBehaviour
 		if (curHealth <= 0 && alive == true && transform.name != "prefabEnemyMagi"){
 			print("DEAD");
 			alive = false;
-			(score as dynamic).setScore(100);
+			UnityScript.Lang.UnityRuntimeServices.Invoke(score, "setScore", new object[] { 100 }, typeof(MonoBehaviour));
 			animation.Stop();
 			if (GetComponent("scriptEnemyAttack"))
 				(GetComponent("scriptEnemyAttack") as dynamic).enabled = false;
@@ -87,7 +87,7 @@ public class EnemyHealth : MonoBehaviour
 			((player as GameObject).transform.GetChild(2) as dynamic).active = false;
 			AudioSource.PlayClipAtPoint(endingSound, transform.position, volume);
 			alive = false;
-			(score as dynamic).setScore(100);
+			UnityScript.Lang.UnityRuntimeServices.Invoke(score, "setScore", new object[] { 100 }, typeof(MonoBehaviour));
 			animation.Stop();
 			if (GetComponent("scriptEnemyAttack")){
 				(GetComponent("scriptEnemyAttack") as dynamic).enabled = false;

@@ -79,7 +79,7 @@ public class scriptCollectable : MonoBehaviour
 		else if (collectable) {
 			AudioSource.PlayClipAtPoint(audio.clip, transform.position, volume);
 			if ((levelmanager as GameObject)) { //za točke!!
-				(score as dynamic).setScore(10);
+				UnityScript.Lang.UnityRuntimeServices.Invoke(score, "setScore", new object[] { 10 }, typeof(MonoBehaviour));
 			}
 			else
 				print("VSTAVI LEVEL MANAGER V SCENO!!!!!!!!!!!!!");
@@ -98,7 +98,7 @@ public class scriptCollectable : MonoBehaviour
 		}
 		else if (diamond) {
 			AudioSource.PlayClipAtPoint(audio.clip, transform.position, volume);
-			(score as dynamic).setScore(50);
+			UnityScript.Lang.UnityRuntimeServices.Invoke(score, "setScore", new object[] { 50 }, typeof(MonoBehaviour));
 		}
 		if (particles != null) {
 			GameObject[] _arr = particles;

@@ -130,4 +130,26 @@ public abstract class GameTest
 	protected static void Collide(GameObject target, GameObject other) => target.SendMessage("OnCollisionEnter", new Collision(other.collider));
 
 	protected static void Near(Vector3 expected, Vector3 actual) => Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " != " + actual);
+
+	protected static scriptLevelManager LevelManager(GameObject player, int seconds = 125)
+	{
+		GameObject go = Obj("prefabLevelManager");
+		Sound(go);
+		scriptLevelManager manager = go.AddComponent<scriptLevelManager>();
+		manager.player = player.transform;
+		manager.countDownSeconds = seconds;
+		go.AddComponent<save_load>();
+		return manager;
+	}
+
+	/// <summary>What the game printed while the action ran.</summary>
+	protected static string Printed(System.Action action)
+	{
+		System.IO.TextWriter console = System.Console.Out;
+		var printed = new System.IO.StringWriter();
+		System.Console.SetOut(printed);
+		try { action(); }
+		finally { System.Console.SetOut(console); }
+		return printed.ToString();
+	}
 }
