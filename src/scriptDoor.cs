@@ -76,7 +76,7 @@ public class scriptDoor : MonoBehaviour
 
         // Every condition must hold in the same frame: the raycast hit is named "prefabDoor", the
         // key is held, the left button was pressed this frame and the distance is under 8.
-        if ((UnityEngine.Object)scriptRaycast.castedObject != (UnityEngine.Object)null && ((UnityEngine.Object)scriptRaycast.castedObject.transform).name == "prefabDoor" && scriptDoor.hasKey && Input.GetMouseButtonDown(0) && Boo.Lang.Runtime.RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", distance, 8)))
+        if ((UnityEngine.Object)scriptRaycast.castedObject != (UnityEngine.Object)null && ((UnityEngine.Object)scriptRaycast.castedObject.transform).name == "prefabDoor" && scriptPortal.hasKey && Input.GetMouseButtonDown(0) && Boo.Lang.Runtime.RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", distance, 8)))
         {
             RuntimeServices.SetProperty(RuntimeServices.Invoke(UnityRuntimeServices.GetProperty(cam, "transform"), "GetComponent", new object[] { "scriptRaycast" }), "Kamera", cam2);
             // Incremented here and decremented once in ShowGUI, so the stars key uses the level

@@ -352,7 +352,7 @@ public class scriptLevelManager : MonoBehaviour
 		{
 			yield return new WaitForSeconds((float)1);
 			print("LOAD");
-			UnityRuntimeServices.Invoke(((Component)this).GetComponent("save_load script"), "Load", new object[0], typeof(MonoBehaviour));
+			UnityRuntimeServices.Invoke(((Component)this).GetComponent("save_load"), "Load", new object[0], typeof(MonoBehaviour));
 			font = (Font) Resources.Load("Kelt Caps Freehand");
 			scoreStyle.font = font;
 			comboStyle.font = font;
@@ -365,7 +365,7 @@ public class scriptLevelManager : MonoBehaviour
 	{
 		// The 0.8 second delay lets the level finish setting up before the save is applied.
 		yield return new WaitForSeconds((float)0.8f);
-		UnityRuntimeServices.Invoke(GameObject.Find("prefabLevelManager").GetComponent("save_load script"), "Load", new object[0], typeof(MonoBehaviour));
+		UnityRuntimeServices.Invoke(GameObject.Find("prefabLevelManager").GetComponent("save_load"), "Load", new object[0], typeof(MonoBehaviour));
 	}
 
 	public virtual void Main()

@@ -330,6 +330,8 @@ public class scriptPortal : MonoBehaviour
 
 	public virtual void SaveStars()
 	{
+		// ShowGUI steps level down again, so the next level is put back once the stars are saved.
+		nextLevel = level;
 		if (!(totalscore < oneStar) && !(totalscore >= doubleStar))
 		{
 			// Each matching band steps level down once. The star key uses the level just finished,
@@ -361,6 +363,7 @@ public class scriptPortal : MonoBehaviour
 				PlayerPrefs.SetInt("Level" + level + "Stars", 3);
 			}
 		}
+		level = nextLevel;
 	}
 
 	public virtual void Main()

@@ -64,7 +64,7 @@ public class scriptSaveSphere : MonoBehaviour
 				// Destroy takes effect at the end of the frame, so the Save call and the
 				// deactivation below still run.
 				UnityEngine.Object.Destroy(((Component)this).transform.parent.gameObject);
-				object obj2 = ((Component)levelManager).GetComponent("save_load script");
+				object obj2 = ((Component)levelManager).GetComponent("save_load");
 				UnityRuntimeServices.Invoke(obj2, "Save", new object[0], typeof(MonoBehaviour));
 				string message2 = "CheckPoint";
 				print((object)message2);

@@ -58,10 +58,7 @@ public abstract class GameTest
 	protected static void Click(string caption)
 	{
 		DrawnControl button = GUI.Drawn.Last(c => c.kind == "Button" && c.text == caption);
-		Input.mousePosition = new Vector3(button.rect.x + 1, Screen.height - button.rect.y - 1, 0);
-		Input.SetMouseButton(0, true);
-		Host.Step();
-		Input.SetMouseButton(0, false);
+		ClickAt(new Vector3(button.rect.x + 1, Screen.height - button.rect.y - 1, 0));
 	}
 
 	protected static bool Drawn(string text) => GUI.Drawn.Any(c => c.text == text);
@@ -115,13 +112,14 @@ public abstract class GameTest
 		return camera;
 	}
 
-	/// <summary>Holds the left mouse button down for one frame at the screen point.</summary>
+	/// <summary>Presses the left mouse button at the screen point for one frame and releases it in the next.</summary>
 	protected static void ClickAt(Vector3 screenPoint)
 	{
 		Input.mousePosition = screenPoint;
 		Input.SetMouseButton(0, true);
 		Host.Step();
 		Input.SetMouseButton(0, false);
+		Host.Step();
 	}
 
 	protected static void Enter(GameObject trigger, GameObject other, string message = "OnTriggerEnter") =>
