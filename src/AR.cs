@@ -5,10 +5,10 @@ using UnityEngine;
 public class ar : MonoBehaviour
 {
 	/// <summary>
-	/// This is a shared static flag, so every trigger with this script writes the same value;
-	/// leaving any one of them clears it.
+	/// The flag of scriptBalancing, which the animator reads, so every edge trigger writes the same
+	/// value; leaving any one of them clears it.
 	/// </summary>
-	public static bool balancing;
+	public static bool balancing { get { return scriptBalancing.balancing; } set { scriptBalancing.balancing = value; } }
 	private CharacterMotor motor;
 	
 	public virtual void Start (){

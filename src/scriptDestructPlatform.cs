@@ -17,7 +17,7 @@ public class scriptDestructPlatform : UnityEngine.MonoBehaviour
     public float timeBeforeFall;
     public float timeBeforedestroy;
     public float volume;
-    private float timeFall;
+    public float timeFall;
     public scriptDestructPlatform()
     {
         timeBeforeFall = 1;

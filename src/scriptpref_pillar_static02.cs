@@ -9,8 +9,8 @@ public class scriptpref_pillar_static02 : MonoBehaviour {
 	public float down;
 	public float speedStopDown;
 	public float delay;
-	private float down1;
-	private float up1;
+	public float down1;
+	public float up1;
 	private bool once;
 	
 	public scriptpref_pillar_static02 () {

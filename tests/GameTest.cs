@@ -63,6 +63,10 @@ public abstract class GameTest
 
 	protected static bool Drawn(string text) => GUI.Drawn.Any(c => c.text == text);
 
+	/// <summary>Whether AudioSource.PlayClipAtPoint played the clip.</summary>
+	protected static bool Played(AudioClip clip) =>
+		UnityEngine.Object.FindObjectsOfType(typeof(AudioSource)).Any(a => a.name == "One shot audio" && ((AudioSource)a).clip == clip);
+
 	protected static readonly Vector3 ScreenCentre = new Vector3(512, 384, 0);
 
 	/// <summary>The player as the level scenes hold him: children 0 (followed), 1, 2, poorboy_root/Hips, 4 and PlayerRun.</summary>
@@ -83,7 +87,8 @@ public abstract class GameTest
 		AudioSource source = player.AddComponent<AudioSource>();
 		player.AddComponent<scriptAnimator>().AudioSource1 = source;
 		GameObject dagger = Obj("Dagger", new Vector3(0, -100, 0), null, "Dagger");
-		Obj("Blade", dagger.transform.position, dagger.transform, "Dagger").AddComponent<scriptDagger>().gameObject.AddComponent<BoxCollider>();
+		dagger.AddComponent<BoxCollider>();
+		Obj("Blade", dagger.transform.position, dagger.transform, "Dagger").AddComponent<scriptDagger>();
 		scriptAttack attack = player.AddComponent<scriptAttack>();
 		attack.AudioSource1 = source;
 		attack.daggerGO = dagger;
