@@ -36,8 +36,8 @@ public class scriptLevelSelect : MonoBehaviour
 	public Transform iceLevels;
 	
 	/// <summary>
-	/// x and y are never reset, so a second F8 press in the same scene deletes keys starting from
-	/// where the previous pass stopped.
+	/// The level numbers whose keys F8 deletes: x counts the jungle tiles from 1, y the ice tiles on
+	/// from there.
 	/// </summary>
 	private int x;
 	
@@ -253,6 +253,7 @@ public class scriptLevelSelect : MonoBehaviour
 	{
 		PlayerPrefs.SetInt("MaxLevel", 1);
 		PlayerPrefs.SetInt("level", 1);
+		x = 1;
 		// These locals hide the field i; their values are never used. Only the number of children
 		// matters.
 		object i;
@@ -269,8 +270,8 @@ public class scriptLevelSelect : MonoBehaviour
 		}
 		object j;
 		IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(iceLevels);
-		// y starts at 0 like x, so this loop deletes the same key numbers again and covers only as
-		// many keys as iceLevels has children.
+		// The ice tiles follow the jungle tiles, so y goes on from x.
+		y = x;
 		for (;enumerator2.MoveNext();)
 		{
 			j = enumerator2.Current;

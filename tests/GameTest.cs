@@ -46,12 +46,13 @@ public abstract class GameTest
 		return source;
 	}
 
-	/// <summary>Holds the key down for one frame.</summary>
+	/// <summary>Holds the key down for one frame and releases it in the next.</summary>
 	protected static void Press(KeyCode key)
 	{
 		Input.SetKey(key, true);
 		Host.Step();
 		Input.SetKey(key, false);
+		Host.Step();
 	}
 
 	/// <summary>Clicks the GUI button drawn last frame with this caption.</summary>
