@@ -318,7 +318,7 @@ public class PlayerTests : GameTest
 		GameObject player = Player();
 		new GameObject("HUD").AddComponent<Health>();
 		Host.Step();
-		Assert.Contains(GUI.Drawn, c => c.text == "100" && c.color == Color.red);
+		Assert.Contains(GUI.Drawn, c => c.text == "100" && c.color.Equals(Color.red));
 		Health.enemy = "Skeleton";
 		Health.UpOrDown(-100);
 		Host.Step();

@@ -95,7 +95,7 @@ namespace UnityEngine
 					if (!c.enabled || !Enter(ray, c.worldCenter, c.worldSize / 2, out float d) || d > best) continue;
 					best = d;
 					hit = true;
-					hitInfo = new RaycastHit { collider = c, distance = d, point = ray.origin + ray.direction * d };
+					hitInfo = new RaycastHit { collider = c, point = ray.origin + ray.direction * d };
 				}
 			}
 			return hit;
@@ -165,12 +165,11 @@ namespace UnityEngine
 		}
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Once = 1, Loop = 2 }
 
 	public class AnimationClip : Object
 	{
 		public float length { get; set; }
-		public WrapMode wrapMode { get; set; }
 	}
 
 	public class AnimationEvent
@@ -181,12 +180,11 @@ namespace UnityEngine
 	public class AnimationState
 	{
 		internal bool playing, queued;
-		public string name { get; internal set; }
+		internal string name;
 		public AnimationClip clip { get; internal set; }
 		public float time { get; set; }
 		public float speed { get; set; } = 1;
 		public WrapMode wrapMode { get; set; }
-		public float length => clip.length;
 	}
 
 	/// <summary>A playing clip's time advances by deltaTime × speed; a clip that does not loop stops at its length.</summary>
@@ -212,7 +210,7 @@ namespace UnityEngine
 			AnimationState state = this[animation];
 			if (state == null) { Debug.Log("The animation state " + animation + " could not be played because it couldn't be found!"); return false; }
 			foreach (AnimationState other in states) if (other != state) other.playing = other.queued = false;
-			if (!state.playing) state.time = state.speed < 0 ? state.length : 0;
+			if (!state.playing) state.time = state.speed < 0 ? state.clip.length : 0;
 			state.playing = true;
 			state.queued = false;
 			return true;
@@ -239,10 +237,7 @@ namespace UnityEngine
 			foreach (AnimationState s in states.Where(s => s.playing))
 			{
 				s.time += Time.deltaTime * s.speed;
-				WrapMode mode = s.wrapMode != WrapMode.Default ? s.wrapMode : wrapMode != WrapMode.Default ? wrapMode : s.clip.wrapMode;
-				if (mode == WrapMode.Loop || mode == WrapMode.PingPong) continue;
-				if (mode == WrapMode.ClampForever) s.time = Mathf.Clamp(s.time, 0, s.length);
-				else if (s.time >= s.length || s.time < 0) Halt(s);
+				if ((s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode) != WrapMode.Loop && (s.time >= s.clip.length || s.time < 0)) Halt(s);
 			}
 			AnimationState next = states.FirstOrDefault(s => s.queued);
 			if (next != null && !isPlaying) Play(next.name);

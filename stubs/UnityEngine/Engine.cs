@@ -133,7 +133,7 @@ namespace UnityEngine
 			try
 			{
 				object result = m.Invoke(mb, m.GetParameters().Length == 0 ? null : new[] { argument });
-				if (result is IEnumerator routine) StartCoroutine(mb, routine, m.Name);
+				if (result is IEnumerator routine) StartCoroutine(mb, routine);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
 		}
@@ -151,9 +151,9 @@ namespace UnityEngine
 			foreach (Transform child in go.transform) if (child.gameObject.activeInHierarchy) AwakeTree(child.gameObject);
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var c = new Coroutine { owner = owner, routine = routine, method = method };
+			var c = new Coroutine { owner = owner, routine = routine };
 			if (!owner.gameObject.activeInHierarchy)
 			{
 				Debug.Log("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");

@@ -49,7 +49,6 @@ namespace UnityEngine
 		public static void Label(Rect position, string text, GUIStyle style) => Draw("Label", position, text);
 		public static void Label(Rect position, Texture image) => Draw("Label", position, image?.name);
 		public static void DrawTexture(Rect position, Texture image) => Draw("Texture", position, image?.name);
-		public static bool Button(Rect position, string text) => Button(position, text, null);
 
 		/// <summary>True in the frame in which mouse button 0 went down inside it (GUI y counts from the top).</summary>
 		public static bool Button(Rect position, string text, GUIStyle style)
@@ -58,8 +57,6 @@ namespace UnityEngine
 			Vector3 m = Input.mousePosition;
 			return Input.GetMouseButtonDown(0) && r.Contains(new Vector2(m.x, Screen.height - m.y));
 		}
-
-		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) => Window(id, clientRect, func, text, null);
 
 		/// <summary>Calls the window function; coordinates inside are relative to the window.</summary>
 		public static Rect Window(int id, Rect clientRect, WindowFunction func, string text, GUIStyle style)

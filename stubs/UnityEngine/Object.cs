@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-	public enum HideFlags { None = 0, DontSaveInEditor = 8 }
+	public enum HideFlags { DontSaveInEditor = 8 }
 
 	/// <summary>Unity's base object: a destroyed object equals null and is false.</summary>
 	public class Object
@@ -194,7 +194,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string method;
 		internal object waitFor;
 		internal float resumeAt;
 		internal int steppedFrame;
@@ -205,7 +204,7 @@ namespace UnityEngine
 	{
 		public static void print(object message) => Debug.Log(message);
 
-		public Coroutine StartCoroutine(IEnumerator routine) => Scene.StartCoroutine(this, routine, null);
+		public Coroutine StartCoroutine(IEnumerator routine) => Scene.StartCoroutine(this, routine);
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) => StartCoroutine(routine);
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
 
@@ -213,12 +212,7 @@ namespace UnityEngine
 		{
 			MethodInfo m = Scene.Method(GetType(), methodName);
 			var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-			return Scene.StartCoroutine(this, routine, methodName);
-		}
-
-		public void StopCoroutine(string methodName)
-		{
-			foreach (Coroutine c in Scene.coroutines.Where(c => c.owner == (object)this && c.method == methodName)) c.done = true;
+			return Scene.StartCoroutine(this, routine);
 		}
 
 		public void Invoke(string methodName, float time) => Scene.invokes.Add(new Scene.Pending { owner = this, method = methodName, at = Time.time + time, repeat = -1 });
