@@ -28,13 +28,14 @@ public class scriptSphereDisable : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Shows the Checkpoint child of prefabEndLevelGUI for one second, and must be run as a
-	/// coroutine.
+	/// Shows the Checkpoint child of prefabEndLevelGUI for one second, then ends the pause menu's
+	/// checkpoint notice, and must be run as a coroutine.
 	/// </summary>
 	public virtual IEnumerator Show()
 	{
 		GameObject.Find("prefabEndLevelGUI").transform.Find("Checkpoint").active = true;
 		yield return new WaitForSeconds(1);
 		GameObject.Find("prefabEndLevelGUI").transform.Find("Checkpoint").active = false;
+		scriptPauseMenu.saveSphere = false;
 	}
 }

@@ -50,15 +50,16 @@ public class EnemyTests : GameTest
 	[Fact]
 	public void PatrolTakesTheWaypointAhead()
 	{
+		// The player is in plain view, out of reach: the swing the first frame starts ends, and the patrol goes on.
 		player.transform.position = new Vector3(0, 0, -50);
-		Obj("Wall", new Vector3(0, 0, -5)).AddComponent<BoxCollider>().size = new Vector3(10, 10, 1);
 		AutoWayPoint behind = Waypoint(new Vector3(-8, 0, 0)), ahead = Waypoint(new Vector3(6, 0, 12));
 		Waypoint(new Vector3(0, 0, 6), behind, ahead);
 		EnemyAI enemy = Skeleton(Vector3.zero);
-		Host.Run(1);
+		Host.Run(2.1f);
 		Assert.True(enemy.animation.IsPlaying("run"));
-		Assert.InRange(enemy.transform.position.z, 2, 5);
-		Host.Run(4);
+		Assert.False(enemy.GetComponent<scriptEnemyAttack>().enabled);
+		Assert.InRange(enemy.transform.position.z, 0.1f, 5);
+		Host.Run(5);
 		Near(ahead.transform.position, enemy.transform.position);
 	}
 
@@ -97,16 +98,25 @@ public class EnemyTests : GameTest
 	public void ItChasesAndAttacksWithinReach()
 	{
 		EnemyAI enemy = SkeletonSeeingThePlayer();
+		GameObject sword = Obj("Sword");
+		sword.AddComponent<scriptSword>().skeleton = enemy.transform;
 		scriptEnemyAttack attacks = enemy.GetComponent<scriptEnemyAttack>();
 		Assert.True(enemy.animation.IsPlaying("run"));
 		Assert.False(attacks.enabled);
 		Host.Run(1.5f);
 		Assert.True(attacks.enabled);
 		Assert.Contains(attacks.attackArray, clip => enemy.animation.IsPlaying(clip.name));
+		// The sword touches the player every frame: each swing hits once, and a swing follows the last.
+		for (int frame = 0; frame < 200; frame++)
+		{
+			Enter(sword, player);
+			Host.Step();
+		}
+		Assert.InRange(player.GetComponent<PlayerHealth>().curHealth, 10, 80);
 		player.transform.position = new Vector3(15, 0, 15);
 		Host.Run(0.1f);
 		Assert.False(attacks.enabled);
-		Host.Run(1.5f);
+		Host.Run(2.1f);
 		Assert.True(enemy.animation.IsPlaying("run"));
 	}
 

@@ -352,15 +352,18 @@ public class LevelTests : GameTest
 		Assert.True(scriptPauseMenu.checkpoint);
 		Assert.True(wrongWay.transform.GetChild(0).particleEmitter.emit);
 		Assert.True(wrongWay.transform.GetChild(1).gameObject.activeSelf);
-		Assert.True(Shown(endGUI, "Checkpoint"));
+		Assert.True(Shown(endGUI, "Checkpoint") && Drawn("Checkpoint"));
+		Assert.False(manager.gameObject.activeSelf);
 		Assert.Null(GameObject.Find("prefabSaveSphere"));
 		Host.Run(1);
-		Assert.False(Shown(endGUI, "Checkpoint"));
-		// The checkpoint window that the save sphere leaves open closes the pause window a frame later,
-		// so the flag is raised again for the click.
+		Assert.False(Shown(endGUI, "Checkpoint") || Drawn("Checkpoint"));
+		Assert.True(manager.gameObject.activeSelf && Drawn("Score 40"));
+		Input.SetAxis("Horizontal", 1);
+		Host.Run(0.5f);
+		Input.SetAxis("Horizontal", 0);
+		Assert.True(player.transform.position.x > 6);
 		scriptPauseMenu.spikes = true;
 		Host.Step();
-		scriptPauseMenu.spikes = true;
 		Click("Load last Checkpoint");
 		Assert.True(player == null);
 		Assert.True(scriptPauseMenu.checkpoint);
