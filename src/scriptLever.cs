@@ -24,12 +24,7 @@ public class scriptLever : UnityEngine.MonoBehaviour
 
     public void  Start()
     {
-        // cameraScript is only looked up when someObject is set, yet Use reads it whenever
-        // someOBJAnimation is set.
-        if ((bool) someObject)
-        {
-            this.cameraScript = (SmoothFollow2D)(object)UnityEngine.GameObject.FindGameObjectWithTag("MainCamera").GetComponent("SmoothFollow2D");
-        }
+        this.cameraScript = (SmoothFollow2D)(object)UnityEngine.GameObject.FindGameObjectWithTag("MainCamera").GetComponent("SmoothFollow2D");
         this.cameraa = UnityEngine.GameObject.FindGameObjectWithTag("MainCamera").gameObject;
     }
 

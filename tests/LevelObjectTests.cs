@@ -70,6 +70,18 @@ public class LevelObjectTests : GameTest
 		Assert.Equal(1, follow.smoothTime);
 		Host.Run(1);
 		Assert.Equal(0.5f, follow.smoothTime);
+		// A lever with only a camera object pans the camera to it as well.
+		Host.Run(3);
+		GameObject second = Animated("Lever", lever.transform.position);
+		second.tag = "Interactable";
+		GameObject gate = Animated("Gate", new Vector3(-20, 0, 0));
+		second.AddComponent<scriptLever>().someOBJAnimation = gate;
+		Host.Step();
+		Input.SetMouseButton(0, true);
+		Enter(second, player, "OnTriggerStay");
+		Host.Step();
+		Assert.Same(gate.transform, follow.target);
+		Assert.True(gate.animation.isPlaying);
 	}
 
 	static scriptGroundTrigger Plate(GameObject linked)
