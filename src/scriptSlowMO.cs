@@ -59,6 +59,12 @@ public class scriptSlowMO : MonoBehaviour {
 			// the countdown below keeps running down to a negative value.
 			foreach (Transform a in selectedObjects) {
 				slowmotionON = false;
+				if (a.transform.parent.transform.tag == "Pressure") {
+					animationSpeed = ((dynamic)a.transform.GetComponent("scriptPressurePuzzle")).animationSpeed;
+				}
+				if (a.transform.root.transform.tag == "MovingPlatform") {
+					animationSpeed = ((dynamic)a.transform.GetComponent("scriptAnimSpeed")).animationSpeed;
+				}
 				if (a.transform.parent.transform.tag == "MovingPlatform" || a.transform.parent.transform.tag == "Pressure") {
 					a.transform.animation[a.animation.clip.name].speed = animationSpeed;
 					a.transform.animation.Play();
@@ -68,6 +74,7 @@ public class scriptSlowMO : MonoBehaviour {
 					((dynamic)a.transform.GetComponent("script" + a.transform.name)).down = ((dynamic)a.transform.GetComponent("script" + a.transform.name)).down1;
 				}
 				else if (a.transform.parent.transform.tag == "Destructible") {
+					((dynamic)a.transform.GetComponent("scriptDestructPlatform")).timeBeforeFall = ((dynamic)a.transform.GetComponent("scriptDestructPlatform")).timeFall;
 					foreach (Transform b in a.transform.parent.transform.FindChild("mesh")) {
 						b.rigidbody.drag = 0;
 						Color32 meshGrey = new Color32(204, 204, 204, 1);

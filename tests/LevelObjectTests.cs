@@ -347,6 +347,16 @@ public class LevelObjectTests : GameTest
 		return go;
 	}
 
+	/// <summary>A selectable crumbling platform with one block in its mesh.</summary>
+	static (scriptDestructPlatform, GameObject) Crumbling(float x)
+	{
+		GameObject crumbling = Selectable("Crumbling", "Crumbler", "Destructible", x);
+		GameObject block = Obj("Block", Vector3.zero, Obj("mesh", Vector3.zero, crumbling.transform.parent).transform);
+		block.AddComponent<Rigidbody>();
+		block.AddComponent<Renderer>();
+		return (crumbling.AddComponent<scriptDestructPlatform>(), block);
+	}
+
 	static void Press(string button)
 	{
 		Input.SetButton(button, true);
@@ -367,11 +377,7 @@ public class LevelObjectTests : GameTest
 		GameObject platform = Selectable("Platform", "MovingPlatform", "MovingPlatform", 0);
 		platform.AddComponent<scriptAnimSpeed>();
 		scriptpref_pillar_static02 pillar = Selectable("pref_pillar_static02", "Pillar", "Untagged", 4).AddComponent<scriptpref_pillar_static02>();
-		GameObject crumbling = Selectable("Crumbling", "Crumbler", "Destructible", 8);
-		scriptDestructPlatform crumble = crumbling.AddComponent<scriptDestructPlatform>();
-		GameObject block = Obj("Block", Vector3.zero, Obj("mesh", Vector3.zero, crumbling.transform.parent).transform);
-		block.AddComponent<Rigidbody>();
-		block.AddComponent<Renderer>();
+		(scriptDestructPlatform crumble, GameObject block) = Crumbling(8);
 		scriptSlowMO slowMO = player.GetComponent<scriptSlowMO>();
 		slowMO.audioSourceTimeShift = player.audio;
 		slowMO.numberOfClicks = 3;
@@ -416,19 +422,28 @@ public class LevelObjectTests : GameTest
 	public void SlowMotionEndsWhenItsSecondsRunOut()
 	{
 		GameObject trap = Selectable("Trap", "Trap", "Pressure", 0);
-		trap.AddComponent<scriptPressurePuzzle>().animationSpeed = 1;
+		trap.AddComponent<scriptPressurePuzzle>().animationSpeed = 1.4f;
+		GameObject platform = Selectable("Platform", "MovingPlatform", "MovingPlatform", 4);
+		platform.AddComponent<scriptAnimSpeed>().animationSpeed = 1.6f;
+		(scriptDestructPlatform crumble, GameObject block) = Crumbling(8);
 		scriptSlowMO slowMO = player.GetComponent<scriptSlowMO>();
 		slowMO.audioSourceTimeShift = player.audio;
-		slowMO.numberOfClicks = 1;
+		slowMO.numberOfClicks = 3;
 		slowMO.timeLeft = 3;
-		Hover(0);
-		Press("Fire1");
+		foreach (float x in new[] { 0f, 4, 8 })
+		{
+			Hover(x);
+			Press("Fire1");
+		}
 		Press("Fire2");
-		Assert.Equal(0.3f, trap.animation[trap.animation.clip.name].speed, 3);
+		Assert.Equal(0.5f, trap.animation[trap.animation.clip.name].speed, 3);
+		Assert.Equal((3f, 8f), (crumble.timeBeforeFall, block.rigidbody.drag));
 		Host.Run(1.8f);
-		Assert.Equal(0.3f, trap.animation[trap.animation.clip.name].speed, 3);
+		Assert.Equal(0.5f, trap.animation[trap.animation.clip.name].speed, 3);
 		Host.Run(0.3f);
-		Assert.Equal(1, trap.animation[trap.animation.clip.name].speed);
+		Assert.Equal(1.4f, trap.animation[trap.animation.clip.name].speed);
+		Assert.Equal(1.6f, platform.animation[platform.animation.clip.name].speed);
+		Assert.Equal((1f, 0f), (crumble.timeBeforeFall, block.rigidbody.drag));
 		Assert.Equal(0, slowMO.selectedObjects.length);
 		Assert.False(camera.GetComponent<Vignetting>().enabled);
 	}
