@@ -220,6 +220,7 @@ public class LevelObjectTests : GameTest
 		shootSwitch.timeToReset = 2;
 		Host.Step();
 		Transform target = follow.target;
+		player.transform.position = new Vector3(0, 1, 0);
 		Enter(button, Obj("Blade", Vector3.zero, null, "Dagger").AddComponent<BoxCollider>().gameObject);
 		Assert.Same(shootSwitch.someOBJAnimation.transform, follow.target);
 		Assert.False(player.GetComponent<CharacterMotor>().canControl);
@@ -227,6 +228,8 @@ public class LevelObjectTests : GameTest
 		Assert.False(shootSwitch.someOBJAnimation.animation.isPlaying);
 		Host.Run(0.2f);
 		Assert.True(shootSwitch.someOBJAnimation.animation.isPlaying && shootSwitch.someOBJAnimation.audio.isPlaying);
+		// Hit in the air, the player falls to the floor while the switch holds his control.
+		Assert.Equal(0, player.transform.position.y);
 		Host.Run(2);
 		Assert.Same(target, follow.target);
 		Host.Run(1);

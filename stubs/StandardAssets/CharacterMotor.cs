@@ -39,15 +39,15 @@ public class CharacterMotor : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (!canControl) return;
+		// Without control it takes no input and no jump, but keeps falling.
 		CharacterController controller = GetComponent<CharacterController>();
 		bool grounded = controller.isGrounded;
 		Vector3 horizontal = new Vector3(velocity.x, 0, velocity.z);
-		Vector3 change = inputMoveDirection * maxSpeed - horizontal;
+		Vector3 change = (canControl ? inputMoveDirection * maxSpeed : Vector3.zero) - horizontal;
 		float step = (grounded ? groundAcceleration : airAcceleration) * Time.deltaTime;
 		horizontal += change.magnitude > step ? change.normalized * step : change;
 		float fall = grounded ? 0 : velocity.y;
-		bool jumped = Input.GetButtonDown("Jump") && (grounded || secondJump);
+		bool jumped = canControl && Input.GetButtonDown("Jump") && (grounded || secondJump);
 		if (jumped)
 		{
 			// The ground jump makes the air jump available; the air jump uses it up.
