@@ -1,5 +1,6 @@
 // The start: does the engine's part for the main menu. It builds the scene in code as the scene file would, runs the
-// loop, prints the buttons drawn and, given a button caption, clicks it and prints the level the menu loads.
+// loop, prints the buttons drawn and, given a button caption, clicks it and prints the level the menu loads, or that the
+// menu stayed or the game quit.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -26,13 +27,22 @@ static class Program
 			Console.WriteLine("Button \"" + button.text + "\" at " + button.rect);
 		if (args.Length == 0) return;
 
-		DrawnControl target = GUI.Drawn.First(c => c.kind == "Button" && c.text == args[0]);
+		DrawnControl[] found = GUI.Drawn.Where(c => c.kind == "Button" && c.text == args[0]).ToArray();
+		if (found.Length == 0)
+		{
+			Console.WriteLine("No button has the caption \"" + args[0] + "\"");
+			return;
+		}
+		DrawnControl target = found[0];
+		int menuLevel = Application.loadedLevel;
 		Input.mousePosition = new Vector3(target.rect.x + target.rect.width / 2, Screen.height - (target.rect.y + target.rect.height / 2), 0);
 		Input.SetMouseButton(0, true);
 		Host.Step();
 		Input.SetMouseButton(0, false);
 		Host.Run(0.1f);
 		Console.WriteLine("Clicked \"" + args[0] + "\"");
-		Console.WriteLine(Application.quitRequested ? "The game quit" : "Loaded level " + Application.loadedLevel + ": " + Application.loadedLevelName);
+		Console.WriteLine(Application.quitRequested ? "The game quit"
+			: Application.loadedLevel == menuLevel ? "The menu stayed on " + Application.loadedLevelName
+			: "Loaded level " + Application.loadedLevel + ": " + Application.loadedLevelName);
 	}
 }
