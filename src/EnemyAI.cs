@@ -115,13 +115,13 @@ public class EnemyAI : MonoBehaviour
 					dist = Vector3.Distance(((Component)player).transform.position, ((Component)this).transform.position);
 					animation["standUp1Idle"].time = 1f;
 					animation.Play("standUp1Idle");
-					audio.clip = wakeUpSound;
-					audio.loop = false;
-					audio.Play();
 					// Stands up only when the player is visible and closer than standUpDistance.
 					if (CanSeeTarget() && !(dist >= (float)standUpDistance))
 					{
 						print(RuntimeServices.op_Addition("dist: ", dist));
+						audio.clip = wakeUpSound;
+						audio.loop = false;
+						audio.Play();
 						animation.CrossFade("standUp1");
 						yield return new WaitForSeconds(animation["standUp1"].clip.length);
 						// Once standing, the enemy never lies down again; it alternates between
@@ -342,7 +342,7 @@ public class EnemyAI : MonoBehaviour
 	public virtual IEnumerator Death()
 	{
 		((Component)this).animation.Play("death1");
-		yield return new WaitForSeconds(((Component)this).animation.clip.length);
+		yield return new WaitForSeconds(((Component)this).animation["death1"].clip.length);
 	}
 
 	public virtual IEnumerator SearchPlayer(Vector3 position)

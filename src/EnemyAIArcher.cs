@@ -164,9 +164,8 @@ using System.Collections.Generic;
 				
 
 				MoveTowards(target); 
-				// The waypoint step runs only once every 3 seconds, so MoveTowards is called once
-				// per 3 s, not every frame.
-				yield return new WaitForSeconds(3);
+				// One step a frame, as SimpleMove takes a speed per second.
+				yield return null;
 			}
 	}
 
@@ -191,9 +190,8 @@ using System.Collections.Generic;
 		if (direction.magnitude < 0.1)
 			yield break;
 		
-		// Looks along the negated direction, so the transform's forward axis ends up pointing away
-		// from the player, not toward them.
-		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(-direction), rotationSpeed * Time.deltaTime);
+		// Turns to face the player.
+		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(direction), rotationSpeed * Time.deltaTime);
 		   transform.eulerAngles = new Vector3(0,transform.eulerAngles.y,0);
 
 		// attack only if fire rate passed

@@ -220,7 +220,7 @@ public class EnemyAIMagi : MonoBehaviour
 				teleporting = true;
 				Transform magiBody = GameObject.Find ("skeleton-caster").transform;
 				print ("TELEPORT");
-				AudioSource.PlayClipAtPoint (audio.clip, player.transform.position, volume);
+				AudioSource.PlayClipAtPoint (bossLaugh, player.transform.position, volume);
 				Object.Instantiate ((Object)smoke, transform.position, transform.rotation);
 				((Behaviour)transform.GetComponent ("Animation")).enabled = false;
 				((Behaviour)transform.GetComponent ("EnemyHealth")).enabled = false;

@@ -32,9 +32,8 @@ public class scriptStaff : MonoBehaviour
 	
 	public virtual void OnTriggerEnter ( Collider other  ){
 		// A hit counts only while attack1 plays, before 0.8 s into the clip, and only on a
-		// grounded Player. The collider must have a CharacterController, because it is read before
-		// the tag test.
-		if (skeleton.animation.IsPlaying("attack1") && (other.transform.GetComponent("CharacterController") as CharacterController).isGrounded && other.transform.tag=="Player" && ! (skeleton.animation["attack1"].time >= 0.8f)) {			
+		// grounded Player. The tag is tested first, so other colliders need no CharacterController.
+		if (skeleton.animation.IsPlaying("attack1") && other.transform.tag=="Player" && (other.transform.GetComponent("CharacterController") as CharacterController).isGrounded && ! (skeleton.animation["attack1"].time >= 0.8f)) {			
 				if (isTriggered){
 					print("HIT");
 				

@@ -155,11 +155,14 @@ public class EnemyTests : GameTest
 		EnemyAI enemy = Skeleton(Vector3.zero);
 		enemy.Waypoints = false;
 		enemy.startFromTheGround = true;
+		enemy.wakeUpSound = new AudioClip { name = "wake up" };
 		Host.Run(0.5f);
 		Assert.True(enemy.animation.IsPlaying("standUp1Idle"));
+		Assert.False(enemy.audio.isPlaying);
 		player.transform.position = new Vector3(3, 0, 3);
 		Host.Run(0.1f);
 		Assert.True(enemy.animation.IsPlaying("standUp1"));
+		Assert.True(enemy.audio.isPlaying && enemy.audio.clip == enemy.wakeUpSound);
 	}
 
 	[Fact]
@@ -201,6 +204,9 @@ public class EnemyTests : GameTest
 		weapon.AddComponent<scriptStaff>().skeleton = enemy.transform;
 		Swing(1, 0.5f);
 		Assert.Equal(60, health.curHealth);
+		GameObject arrow = Obj("Arrow");
+		arrow.AddComponent<BoxCollider>();
+		Assert.DoesNotContain("Exception", Printed(() => Enter(weapon, arrow)));
 	}
 
 	EnemyAIArcher Archer(Vector3 position)
@@ -227,6 +233,7 @@ public class EnemyTests : GameTest
 		Host.Run(0.1f);
 		Assert.True(archer.animation.IsPlaying("attackArcher1"));
 		Host.Run(1);
+		Assert.True(archer.transform.TransformDirection(Vector3.forward).z > 0.9f);
 		GameObject fireball = Object.FindObjectsOfType(typeof(BulletScript)).Cast<BulletScript>().Single().gameObject;
 		Assert.Equal("prefabFireBall(Clone)", fireball.name);
 		Assert.Equal(1, fireball.transform.position.y);
@@ -254,6 +261,11 @@ public class EnemyTests : GameTest
 		Assert.Same(archer.gameObject, scriptRaycast.castedObject);
 		Host.Run(0.3f);
 		Assert.NotNull(GameObject.Find("Dagger(Clone)"));
+		// It walks on to the first waypoint, then turns back to the second.
+		Host.Run(0.7f);
+		Assert.True(archer.transform.position.x > 7);
+		Host.Run(2);
+		Assert.True(archer.transform.position.x < 5);
 	}
 
 	[Fact]

@@ -146,14 +146,15 @@ public abstract class GameTest
 		return manager;
 	}
 
-	/// <summary>What the game printed while the action ran.</summary>
+	/// <summary>What the game printed or logged as an error while the action ran.</summary>
 	protected static string Printed(System.Action action)
 	{
-		System.IO.TextWriter console = System.Console.Out;
+		System.IO.TextWriter console = System.Console.Out, errors = System.Console.Error;
 		var printed = new System.IO.StringWriter();
 		System.Console.SetOut(printed);
+		System.Console.SetError(printed);
 		try { action(); }
-		finally { System.Console.SetOut(console); }
+		finally { System.Console.SetOut(console); System.Console.SetError(errors); }
 		return printed.ToString();
 	}
 }
