@@ -101,11 +101,11 @@ public class PlayerHealth : UnityEngine.MonoBehaviour
 		CancelInvoke("HealthRegen");
 		hit++;
 		// Only the call that brings hit to 1 counts down.
-		while (timer != 0 && hit == 1)
+		while (timer > 0 && hit == 1)
 		{
 			yield return new UnityEngine.WaitForSeconds(UnityScript.Lang.UnityBuiltins.parseFloat(1));
 			timer -= 1;
-			if (timer == 0)
+			if (timer <= 0)
 			{
 				hit2 = true;
 				UnityEngine.MonoBehaviour.print("OK");

@@ -246,6 +246,8 @@ public class scriptAnimator : MonoBehaviour {
 		
 		if(useAnimation == "damageStatic")
 		{
+			// Taken once; the next frames wait below for the clip to end, as any other use does.
+			useAnimation = null;
 			characterMotor.canControl = false;
 			inputControll.autoRotate = false;
 			yield return new WaitForSeconds(.3f);

@@ -96,6 +96,9 @@ public class PlayerTests : GameTest
 		Assert.False(player.GetComponent<CharacterMotor>().canControl);
 		Host.Run(0.4f);
 		Assert.True(player.GetComponent<CharacterMotor>().canControl);
+		Host.Run(0.7f);
+		Assert.Equal(CharacterState.Idle, scriptAnimator.State);
+		Assert.True(player.GetComponent<CharacterMotor>().canControl);
 	}
 
 	[Fact]
