@@ -8,6 +8,8 @@ public class Triangles : MonoBehaviour
 	public static Mesh[] meshes;
 	[NonSerialized]
 	public static int currentTris;
+	[NonSerialized]
+	public static int currentWidth;
 	/// <summary>
 	/// False if the array or any slot is null, forcing a rebuild.
 	/// </summary>
@@ -44,8 +46,8 @@ public class Triangles : MonoBehaviour
 	}
 	public static Mesh[] GetMeshes(int totalWidth, int totalHeight)
 	{
-		// Reuse depends only on the width times height product.
-		if (HasMeshes() && currentTris == totalWidth * totalHeight)
+		// Reused only for the same width and height, as the cell positions depend on both.
+		if (HasMeshes() && currentTris == totalWidth * totalHeight && currentWidth == totalWidth)
 		{
 			return meshes;
 		}
@@ -53,6 +55,7 @@ public class Triangles : MonoBehaviour
 		int trisPerMesh = 21666;
 		int totalTris = totalWidth * totalHeight;
 		currentTris = totalTris;
+		currentWidth = totalWidth;
 		// 300 by 200 cells give 60000 triangles: 3 meshes, the last with 16668.
 		int meshCount = Mathf.CeilToInt(1f * totalTris / (1f * trisPerMesh));
 		meshes = new Mesh[meshCount];

@@ -98,7 +98,8 @@ public class scriptCollectable : MonoBehaviour
 		}
 		else if (diamond) {
 			AudioSource.PlayClipAtPoint(audio.clip, transform.position, volume);
-			UnityScript.Lang.UnityRuntimeServices.Invoke(score, "setScore", new object[] { 50 }, typeof(MonoBehaviour));
+			if ((levelmanager as GameObject))
+				UnityScript.Lang.UnityRuntimeServices.Invoke(score, "setScore", new object[] { 50 }, typeof(MonoBehaviour));
 		}
 		if (particles != null) {
 			GameObject[] _arr = particles;

@@ -151,9 +151,9 @@ public class scriptDoor : MonoBehaviour
         {
             ((Component)((Component)endLevelGUI).transform.FindChild("TimeBonus")).active = true;
             ((Component)((Component)endLevelGUI).transform.FindChild("TimeBonusNumber")).active = true;
-            // For negative remaining seconds the percent is shown as 100 minus restSec, e.g. bonus
-            // 0.80 gives restSec 80 and the text "-20%".
-            RuntimeServices.SetProperty(((Component)((Component)((Component)endLevelGUI).transform.FindChild("TimeBonusNumber")).transform).GetComponent("TextMesh"), "text", RuntimeServices.op_Addition(RuntimeServices.op_Addition("-", 100 - Mathf.RoundToInt(RuntimeServices.UnboxSingle(restSec))), "%"));
+            // For negative remaining seconds restSec is the negative percent, e.g. bonus 0.80 gives
+            // restSec -20 and the text "-20%".
+            RuntimeServices.SetProperty(((Component)((Component)((Component)endLevelGUI).transform.FindChild("TimeBonusNumber")).transform).GetComponent("TextMesh"), "text", RuntimeServices.op_Addition(RuntimeServices.op_Addition("-", -Mathf.RoundToInt(RuntimeServices.UnboxSingle(restSec))), "%"));
         }
 
         yield return new WaitForSeconds(1);
@@ -268,9 +268,8 @@ public class scriptDoor : MonoBehaviour
 
         print(RuntimeServices.op_Addition("TS: ", totalscore));
         print(RuntimeServices.op_Addition("BT: ", bonus));
-        // Keeps only the percent part of the bonus, e.g. 1.35 gives 35. Whole multiples such as
-        // 2.0 give 0.
-        restSec = Mathf.RoundToInt(bonus * 100 % 100);
+        // The bonus as a signed percent, e.g. 1.35 gives 35, 2.0 gives 100 and 0.8 gives -20.
+        restSec = Mathf.RoundToInt(bonus * 100 - 100);
         // Applied after the loops, so the score scales by the whole bonus at once, e.g. 1000 times
         // 1.35 gives 1350.
         totalscore = totalscore * bonus;

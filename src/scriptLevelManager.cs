@@ -277,8 +277,8 @@ public class scriptLevelManager : MonoBehaviour
 			((Component)this).audio.Play();
 			once = true;
 		}
-		// Example: 125 seconds left gives 02:05.
-		roundedRestSeconds = Mathf.CeilToInt(restSeconds);
+		// Example: 125 seconds left gives 02:05, and 5 seconds over gives 00:05 (drawn red below).
+		roundedRestSeconds = Mathf.CeilToInt(Mathf.Abs(restSeconds));
 		displaySeconds = roundedRestSeconds % 60;
 		displayMinutes = roundedRestSeconds / 60;
 		if (showTime)

@@ -246,8 +246,8 @@ public class scriptLevelSelect : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Resets progress to level 1 and deletes the per-level score and star keys, one pair for each
-	/// child of jungleLevels and then iceLevels.
+	/// Resets progress to level 1, deletes the per-level score and star keys, one pair for each
+	/// child of jungleLevels and then iceLevels, and colours the tiles again.
 	/// </summary>
 	public virtual void RestartMaxLevel()
 	{
@@ -279,6 +279,7 @@ public class scriptLevelSelect : MonoBehaviour
 			PlayerPrefs.DeleteKey(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Level", y), "Stars"));
 			y++;
 		}
+		LockedLevels();
 	}
 
 	/// <summary>

@@ -277,9 +277,9 @@ public class scriptPauseMenu : MonoBehaviour
 			RuntimeServices.SetProperty(vignette, "blur", 2);
 			doWindow0 = true;
 		}
-		// saveSphere is checked every frame with no timeScale guard. Whenever it is false, the
-		// else branch re-enables player control and the level manager every frame, and forces
-		// notInMenu true.
+		// saveSphere is checked every frame with no timeScale guard. Whenever it is false and the
+		// pause window is closed, the else branch re-enables player control and the level manager
+		// every frame, and forces notInMenu true.
 		if (saveSphere)
 		{
 			scriptLevelManager.notInMenu = true;
@@ -293,7 +293,7 @@ public class scriptPauseMenu : MonoBehaviour
 			RuntimeServices.SetProperty(levelManager, "active", false);
 			doWindow1 = true;
 		}
-		else if (!saveSphere)
+		else if (!saveSphere && !doWindow0)
 		{
 			scriptLevelManager.notInMenu = true;
 			RuntimeServices.SetProperty(playerAttack, "enabled", true);
@@ -400,6 +400,7 @@ public class scriptPauseMenu : MonoBehaviour
 			RuntimeServices.SetProperty(vignette, "enabled", false);
 			fall = false;
 			spikes = false;
+			playerDeath = false;
 			checkpoint = false;
 			scriptPortal.hasKey = false;
 			scriptLevelManager.notInMenu = false;

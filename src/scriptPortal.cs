@@ -165,12 +165,12 @@ public class scriptPortal : MonoBehaviour
 			// zero.
 			totalscore = RuntimeServices.UnboxSingle(RuntimeServices.GetProperty(levelmanager, "score"));
 			restSec = RuntimeServices.GetProperty(levelmanager, "restSeconds");
-			// SaveStars runs here on the score before the time bonus, and ShowGUI later saves
-			// stars again using the score with the bonus applied.
+			// addScore applies the time bonus before its first yield, so SaveStars here and ShowGUI
+			// later both save stars from the score with the bonus applied.
 			if (once)
 			{
-				SaveStars();
 				StartCoroutine_Auto(addScore());
+				SaveStars();
 				once = false;
 			}
 		}

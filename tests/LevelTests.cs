@@ -78,7 +78,7 @@ public class LevelTests : GameTest
 		Assert.True(manager.audio.isPlaying);
 		Assert.Equal(player.transform.position, manager.audio.transform.position);
 		Host.Run(1);
-		Assert.True(Drawn("00:-01"));
+		Assert.True(Drawn("00:01"));
 		Assert.Equal(Color.red, manager.timeStyle.normal.textColor);
 	}
 
@@ -180,7 +180,7 @@ public class LevelTests : GameTest
 		Assert.True(portal.transform.GetChild(1).gameObject.activeSelf);
 		Enter(portal.gameObject, player);
 		Assert.Equal(4, PlayerPrefs.GetInt("level"));
-		Assert.Equal(2, PlayerPrefs.GetInt("Level3Stars"));
+		Assert.Equal(3, PlayerPrefs.GetInt("Level3Stars"));
 		Assert.False(player.transform.Find("poorboy_root").gameObject.activeSelf);
 		Assert.False(player.GetComponent<CharacterMotor>().enabled);
 		Assert.True(camera.GetComponent<GrayscaleEffect>().enabled);
@@ -195,6 +195,23 @@ public class LevelTests : GameTest
 		Assert.Equal(3, PlayerPrefs.GetInt("Level3Stars"));
 		Assert.False(PlayerPrefs.HasKey("Level2Stars"));
 		Assert.Equal(301, PlayerPrefs.GetInt("Level 3highscore"));
+	}
+
+	[Fact]
+	public void ALateFinishSavesTheStarsOfTheFinalScore()
+	{
+		PauseMenu();
+		scriptPortal portal = Portal();
+		manager.countDownSeconds = 1;
+		Host.Run(2.5f);
+		manager.score = 210;
+		scriptPortal.hasKey = true;
+		Host.Step();
+		Enter(portal.gameObject, player);
+		Assert.Equal(1, PlayerPrefs.GetInt("Level3Stars"));
+		Host.Run(5);
+		Assert.Equal("189", Text("FinalScoreNumber"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Level3Stars"));
 	}
 
 	[Fact]
@@ -265,6 +282,7 @@ public class LevelTests : GameTest
 		Press(KeyCode.Escape);
 		Host.Step();
 		Assert.Equal(0, Time.timeScale);
+		Assert.False(player.GetComponent<CharacterMotor>().enabled || player.GetComponent<scriptAttack>().enabled || !scriptRaycast.inMenu);
 		Assert.Contains(GUI.Drawn, c => c.kind == "Window" && c.text == "Pause");
 		Assert.True(Drawn("Restart Level") && Drawn("Load last Checkpoint") && Drawn("Exit to Main Menu"));
 		Assert.True(camera.GetComponent<GrayscaleEffect>().enabled && camera.GetComponent<Vignetting>().enabled);
@@ -312,6 +330,7 @@ public class LevelTests : GameTest
 		Assert.False(player.transform.GetChild(4).gameObject.activeSelf);
 		Click("Exit to Main Menu");
 		Assert.Equal("mainMenu", Application.loadedLevelName);
+		Assert.False(scriptPauseMenu.playerDeath);
 	}
 
 	[Fact]

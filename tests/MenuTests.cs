@@ -94,7 +94,7 @@ public class MenuTests : GameTest
 		Assert.Equal(16668 * 3, last.triangles.Length);
 		Assert.Equal(16668 * 3, last.vertices.Length);
 		Assert.Equal(new[] { 0f, 0f, 1f, 0f, 0f, 1f }, new[] { last.uv[0].x, last.uv[0].y, last.uv[1].x, last.uv[1].y, last.uv[2].x, last.uv[2].y });
-		Assert.Same(meshes, Triangles.GetMeshes(200, 300));
+		Assert.Same(meshes, Triangles.GetMeshes(300, 200));
 		Triangles.Cleanup();
 		Assert.True(last == null);
 		Assert.NotSame(meshes, Triangles.GetMeshes(300, 200));
