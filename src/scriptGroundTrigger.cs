@@ -127,7 +127,8 @@ public class scriptGroundTrigger : MonoBehaviour
 			once = false;
 			onTrigger = true;
 			print("USEUP");
-			UnityRuntimeServices.Invoke(someObject.GetComponent(RuntimeServices.op_Addition("script", ((UnityEngine.Object)someObject).name)), "UseUp", new object[0], typeof(MonoBehaviour));
+			if ((bool) someObject)
+				UnityRuntimeServices.Invoke(someObject.GetComponent(RuntimeServices.op_Addition("script", ((UnityEngine.Object)someObject).name)), "UseUp", new object[0], typeof(MonoBehaviour));
 		}
 	}
 

@@ -16,6 +16,8 @@ public class scriptLever : UnityEngine.MonoBehaviour
     private SmoothFollow2D cameraScript;
     private object tempPlayer;
     private UnityEngine.GameObject cameraa;
+    private bool click;
+    private bool clickInStep;
     public scriptLever()
     {
         timeToReset = 5;
@@ -28,11 +30,26 @@ public class scriptLever : UnityEngine.MonoBehaviour
         this.cameraa = UnityEngine.GameObject.FindGameObjectWithTag("MainCamera").gameObject;
     }
 
+    public void  Update()
+    {
+        // A click is kept for the next physics step, which may come some frames later.
+        if (UnityEngine.Input.GetMouseButtonDown(0))
+        {
+            this.click = true;
+        }
+    }
+
+    public void  FixedUpdate()
+    {
+        this.clickInStep = this.click;
+        this.click = false;
+    }
+
     public void  OnTriggerStay(UnityEngine.Collider other)
     {
-        // Needs the player in range, the cursor raycast resting on this lever, and the click down
-        // on this very frame.
-        if (other.tag == "Player" && scriptRaycast.castedObject == this.gameObject && UnityEngine.Input.GetMouseButtonDown(0))
+        // Needs the player in range, the cursor raycast resting on this lever, and a click since
+        // the last physics step.
+        if (other.tag == "Player" && scriptRaycast.castedObject == this.gameObject && this.clickInStep)
         {
             Use();
         }

@@ -63,8 +63,9 @@ public class scriptPushCube : UnityEngine.MonoBehaviour
     public void  Use()
     {
         this.pushing = true;
-        // Each new push snaps the player again.
+        // Each new push snaps the player again, easing in from the start.
         this.snaped = false;
+        this.t = 0;
     }
 
     public void  Update()
@@ -75,8 +76,7 @@ public class scriptPushCube : UnityEngine.MonoBehaviour
             {
                 if (!snaped)
                 {
-                    // t is never reset, so only the first push snaps gradually; later ones jump
-                    // straight since t stays at or above 1.
+                    // Use resets t, so each push snaps gradually.
                     this.t += UnityEngine.Time.deltaTime * 6;
                     // Lerping from the current position with growing t eases the player in; at 60
                     // fps, 6 × 1/60 = 0.1 per frame, so about 10 frames.

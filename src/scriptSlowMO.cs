@@ -50,13 +50,13 @@ public class scriptSlowMO : MonoBehaviour {
 /////////////////////////////UPDATE//////////////////////////////////////////////
 
 	public virtual void Update () {
-		// The effect ends once under one second is left, before timeLeft reaches zero. timeLeft is
-		// then set to 0, so this branch runs only once.
-		if (timeLeft < 1 && timeLeft > 0 && slowmotionON == true) {
+		// The effect ends once under one second is left, or at once when a press left no time.
+		// slowmotionON is then cleared and timeLeft set to 0, so this branch runs only once.
+		if (timeLeft < 1 && timeLeft >= 0 && slowmotionON == true) {
 			print("STOP SLOWMO");
 	
 			// slowmotionON is reset inside the loop. With an empty selection it stays true, and
-			// the countdown below keeps running down to a negative value.
+			// this branch runs again each frame.
 			foreach (Transform a in selectedObjects) {
 				slowmotionON = false;
 				if (a.transform.parent.transform.tag == "Pressure") {
@@ -298,8 +298,8 @@ public class scriptSlowMO : MonoBehaviour {
 		foreach (GameObject gameObjects in movingObjects) {
 
 			// Objects are matched by name, so two layer-8 objects with the same name count as one
-			// selection.
-			if (gameObjects != null && scriptRaycast.castedObject != null && scriptRaycast.castedObject.transform.name == gameObjects.transform.name)
+			// selection; the first match acts and ends the search.
+			if (gameObjects != null && scriptRaycast.castedObject != null && scriptRaycast.castedObject.transform.name == gameObjects.transform.name) {
 				if (IsInArray(gameObjects.transform) == true) {
 					if (scriptRaycast.castedObject.transform.parent.transform.tag == "Destructible") {
 						foreach (Transform b in scriptRaycast.castedObject.transform.parent.transform.FindChild("mesh")) {
@@ -331,6 +331,8 @@ public class scriptSlowMO : MonoBehaviour {
 					numberOfClicks--;
 					x++;
 				}
+				break;
+			}
 		}
 	}
 

@@ -10,7 +10,7 @@ public class scriptTrampoline : MonoBehaviour {
 	public virtual void  OnTriggerEnter ( Collider other   ){
 		if (other.tag == "Player")
 		{
-			((CharacterController)other.GetComponent("CharacterController")).SimpleMove(Vector3.up * 100);
+			((CharacterController)other.GetComponent("CharacterController")).Move(Vector3.up * 100 * Time.deltaTime);
 		}
 	}
 	

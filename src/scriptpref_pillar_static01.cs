@@ -50,8 +50,8 @@ public class scriptpref_pillar_static01 : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// After delay, snaps y to highest and steps it down by speedStopDown per wait. A speedStopDown
-	/// of zero or less never ends the loop.
+	/// After delay, snaps y to highest and steps it down by speedStopDown per wait, ending at lowest.
+	/// A speedStopDown of zero or less never ends the loop.
 	/// </summary>
 	public virtual IEnumerator UseStopDown () {
 		yield return new WaitForSeconds (delay);
@@ -59,18 +59,17 @@ public class scriptpref_pillar_static01 : MonoBehaviour {
 		print ("LO " + lowest);
 		((Component)this).audio.Play ();
 		float i = highest;
-		while (i > lowest) {
+		while (i > lowest - speedStopDown) {
 			yield return new WaitForSeconds (0);
 			float y_0;
-			float y = y_0 = i;
+			float y = y_0 = Mathf.Max (i, lowest);
 			Vector3 position;
 			Vector3 position_1 = position = ((Component)this).transform.position;
 			float y_1;
 			position_1.y = y_1 = y;
 			Vector3 position_2;
 			((Component)this).transform.position = position_2 = position_1;
-			// The last y written is still above lowest; e.g. highest 5, lowest 0, step 2 sets 5,
-			// 3, 1.
+			// The last y written is lowest; e.g. highest 5, lowest 0, step 2 sets 5, 3, 1, 0.
 			i -= speedStopDown;
 		}
 		((Component)this).audio.Stop ();

@@ -74,10 +74,10 @@ public class scriptpref_pillar_static02 : MonoBehaviour {
 		// The same stepped drop as the first pillar variant, but without sound; a speedStopDown of
 		// zero or less loops forever.
 		float i = highest;
-		while (i > lowest) {
+		while (i > lowest - speedStopDown) {
 			yield return new WaitForSeconds (0);
 			float y_0;
-			float y = y_0 = i;
+			float y = y_0 = Mathf.Max (i, lowest);
 			Vector3 position;
 			Vector3 position_1 = position = ((Component)this).transform.position;
 			float y_1;

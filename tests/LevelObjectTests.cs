@@ -44,19 +44,16 @@ public class LevelObjectTests : GameTest
 		use.timeToReset = 2;
 		Host.Step();
 		Transform target = follow.target;
-		Input.SetMouseButton(0, true);
+		// The click is seen by the next physics contact, frames later.
+		ClickAt(Vector3.zero);
 		Enter(lever, player, "OnTriggerStay");
-		Host.Step();
-		Input.SetMouseButton(0, false);
 		Assert.False(lever.animation.isPlaying);
 		Input.mousePosition = ScreenCentre;
 		Host.Run(0.1f);
 		Enter(lever, player, "OnTriggerStay");
 		Assert.False(lever.animation.isPlaying);
-		Input.SetMouseButton(0, true);
+		ClickAt(ScreenCentre);
 		Enter(lever, player, "OnTriggerStay");
-		Host.Step();
-		Input.SetMouseButton(0, false);
 		Assert.True(lever.animation.isPlaying && lever.audio.isPlaying);
 		Assert.False(lever.collider.enabled);
 		Assert.Same(use.someOBJAnimation.transform, follow.target);
@@ -77,9 +74,8 @@ public class LevelObjectTests : GameTest
 		GameObject gate = Animated("Gate", new Vector3(-20, 0, 0));
 		second.AddComponent<scriptLever>().someOBJAnimation = gate;
 		Host.Step();
-		Input.SetMouseButton(0, true);
+		ClickAt(ScreenCentre);
 		Enter(second, player, "OnTriggerStay");
-		Host.Step();
 		Assert.Same(gate.transform, follow.target);
 		Assert.True(gate.animation.isPlaying);
 	}
@@ -141,7 +137,7 @@ public class LevelObjectTests : GameTest
 		Assert.InRange(pillar.transform.position.y, 4, 5);
 		Assert.True(pillar.audio.isPlaying);
 		Host.Run(0.3f);
-		Assert.Equal(0.5f, pillar.transform.position.y, 3);
+		Assert.Equal(0, pillar.transform.position.y, 3);
 		Assert.False(pillar.audio.isPlaying);
 	}
 
@@ -449,6 +445,14 @@ public class LevelObjectTests : GameTest
 		Assert.Equal((1f, 0f), (crumble.timeBeforeFall, block.rigidbody.drag));
 		Assert.Equal(0, slowMO.selectedObjects.length);
 		Assert.False(camera.GetComponent<Vignetting>().enabled);
+		// Under 3 seconds left, a press leaves none, and the objects are set back at once.
+		slowMO.numberOfClicks = 1;
+		slowMO.timeLeft = 2;
+		Hover(0);
+		Press("Fire1");
+		Press("Fire2");
+		Assert.Equal(1.4f, trap.animation[trap.animation.clip.name].speed);
+		Assert.False(slowMO.slowmotionON);
 	}
 
 	[Fact]

@@ -49,10 +49,10 @@ namespace UnityEngine
 			return CollisionFlags.Below;
 		}
 
-		/// <summary>Moves at speed for this frame, with gravity added.</summary>
+		/// <summary>Moves at speed for this frame, with gravity added; as in Unity, the speed's y is ignored.</summary>
 		public bool SimpleMove(Vector3 speed)
 		{
-			Move((speed + new Vector3(0, -9.81f, 0)) * Time.deltaTime);
+			Move((new Vector3(speed.x, -9.81f, speed.z)) * Time.deltaTime);
 			return isGrounded;
 		}
 	}
