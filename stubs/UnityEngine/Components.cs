@@ -52,7 +52,7 @@ namespace UnityEngine
 		/// <summary>Moves at speed for this frame, with gravity added; as in Unity, the speed's y is ignored.</summary>
 		public bool SimpleMove(Vector3 speed)
 		{
-			Move((new Vector3(speed.x, -9.81f, speed.z)) * Time.deltaTime);
+			Move(new Vector3(speed.x, -9.81f, speed.z) * Time.deltaTime);
 			return isGrounded;
 		}
 	}
