@@ -68,9 +68,9 @@ public class EnemyAI : MonoBehaviour
 		attackEvent = new AnimationEvent();
 		// The NavMeshAgent is looked up on the parent, so this component must sit on a child of
 		// the agent object.
-		nav = (NavMeshAgent)((Component)((Component)this).transform.parent).GetComponent("NavMeshAgent");
+		nav = (NavMeshAgent)transform.parent.GetComponent("NavMeshAgent");
 		// Needs an object tagged "Player" when no player is assigned.
-		if ((UnityEngine.Object)player == (UnityEngine.Object)null)
+		if (player == null)
 			player = GameObject.FindGameObjectWithTag("Player").transform;
 	}
 
@@ -78,14 +78,14 @@ public class EnemyAI : MonoBehaviour
 	{
 		// The attack clips and chosen index come from the sibling scriptEnemyAttack, so
 		// attackArray[randomAttack] names its current attack.
-		object attackArray = UnityRuntimeServices.GetProperty(((Component)((Component)this).transform).GetComponent("scriptEnemyAttack"), "attackArray");
+		object attackArray = UnityRuntimeServices.GetProperty(GetComponent("scriptEnemyAttack"), "attackArray");
 		if (!(attackArray is AnimationClip[]))
 			attackArray = RuntimeServices.Coerce(attackArray, typeof(AnimationClip[]));
 		
 		this.attackArray = (AnimationClip[]) attackArray;
-		randomAttack = RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(((Component)((Component)this).transform).GetComponent("scriptEnemyAttack"), "randAttack"));
+		randomAttack = RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(GetComponent("scriptEnemyAttack"), "randAttack"));
 		// Without any waypoint in the scene, it falls back to the non-patrol modes.
-		if (AutoWayPoint.FindClosest(((Component)this).transform.position) == null && Waypoints)
+		if (AutoWayPoint.FindClosest(transform.position) == null && Waypoints)
 		{
 			print("No Waypoints in the scene!");
 			Waypoints = false;
@@ -101,7 +101,7 @@ public class EnemyAI : MonoBehaviour
 			{
 				while (true)
 				{
-					dist2 = Vector3.Distance(((Component)player).transform.position, ((Component)this).transform.position);
+					dist2 = Vector3.Distance(player.transform.position, transform.position);
 					animation.CrossFade("idle1");
 					if (CanSeeTarget())
 						yield return StartCoroutine("AttackPlayer");
@@ -112,11 +112,11 @@ public class EnemyAI : MonoBehaviour
 			{
 				while (true)
 				{
-					dist = Vector3.Distance(((Component)player).transform.position, ((Component)this).transform.position);
+					dist = Vector3.Distance(player.transform.position, transform.position);
 					animation["standUp1Idle"].time = 1f;
 					animation.Play("standUp1Idle");
 					// Stands up only when the player is visible and closer than standUpDistance.
-					if (CanSeeTarget() && !(dist >= (float)standUpDistance))
+					if (CanSeeTarget() && !(dist >= standUpDistance))
 					{
 						print(RuntimeServices.op_Addition("dist: ", dist));
 						audio.clip = wakeUpSound;
@@ -130,7 +130,7 @@ public class EnemyAI : MonoBehaviour
 						{
 							if (CanSeeTarget())
 								yield return StartCoroutine("AttackPlayer");
-							yield return StartCoroutine("SearchPlayer", ((Component)IdlePosition).transform.position);
+							yield return StartCoroutine("SearchPlayer", IdlePosition.transform.position);
 						}
 					}
 					yield return null;
@@ -144,31 +144,31 @@ public class EnemyAI : MonoBehaviour
 
 	public virtual void Update()
 	{
-		Debug.DrawLine(((Component)this).transform.position + new Vector3(0f, 1.5f, 0f), ((Component)targetLinecast).transform.position, Color.red);
-		object attackArray = UnityRuntimeServices.GetProperty(((Component)((Component)this).transform).GetComponent("scriptEnemyAttack"), "attackArray");
+		Debug.DrawLine(transform.position + new Vector3(0f, 1.5f, 0f), targetLinecast.transform.position, Color.red);
+		object attackArray = UnityRuntimeServices.GetProperty(GetComponent("scriptEnemyAttack"), "attackArray");
 		if (!(attackArray is AnimationClip[]))
 			attackArray = RuntimeServices.Coerce(attackArray, typeof(AnimationClip[]));
 		
 		this.attackArray = (AnimationClip[]) attackArray;
-		randomAttack = RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(((Component)((Component)this).transform).GetComponent("scriptEnemyAttack"), "randAttack"));
-		dist = Vector3.Distance(((Component)player).transform.position, ((Component)this).transform.position);
+		randomAttack = RuntimeServices.UnboxInt32(UnityRuntimeServices.GetProperty(GetComponent("scriptEnemyAttack"), "randAttack"));
+		dist = Vector3.Distance(player.transform.position, transform.position);
 		print(dist);
-		if ((UnityEngine.Object)player != (UnityEngine.Object)null && (UnityEngine.Object)nav != (UnityEngine.Object)null)
+		if (player != null && nav != null)
 		{
 			// Per-axis gaps, truncated to int: an x gap of 2.9 becomes 2, which counts as within
 			// the default dontComeCloserRange of 2.
-			distance = (int)Mathf.Abs(((Component)nav).transform.position.x - ((Component)player).transform.position.x);
-			distance2 = (int)Mathf.Abs(((Component)nav).transform.position.z - ((Component)player).transform.position.z);
+			distance = (int)Mathf.Abs(nav.transform.position.x - player.transform.position.x);
+			distance2 = (int)Mathf.Abs(nav.transform.position.z - player.transform.position.z);
 		}
 	}
 
 	public virtual IEnumerator Patrol()
 	{
-		AutoWayPoint curWayPoint = AutoWayPoint.FindClosest(((Component)this).transform.position);
+		AutoWayPoint curWayPoint = AutoWayPoint.FindClosest(transform.position);
 		while (true)
 		{
-			Vector3 waypointPosition = ((Component)curWayPoint).transform.position;
-			if (Vector3.Distance(waypointPosition, ((Component)this).transform.position) < pickNextWaypointDistance)
+			Vector3 waypointPosition = curWayPoint.transform.position;
+			if (Vector3.Distance(waypointPosition, transform.position) < pickNextWaypointDistance)
 				curWayPoint = PickNextWaypoint(curWayPoint);
 			if (CanSeeTarget())
 				yield return StartCoroutine("AttackPlayer");
@@ -193,27 +193,25 @@ public class EnemyAI : MonoBehaviour
 		}
 		else
 		{
-			RaycastHit val = default(RaycastHit);
+			RaycastHit hit = default(RaycastHit);
 			// Linecast from 1.5 above the pivot toward targetLinecast. A "gap"-tagged hit sets
 			// gap, which makes AttackPlayer quit; gap is cleared only when MoveTowards gets within
 			// 0.5 of its target.
-			bool flag = Physics.Linecast(((Component)this).transform.position + new Vector3(0f, 1.5f, 0f), ((Component)targetLinecast).transform.position, out val) && ((Component)val.transform).tag == "gap";
-			if (flag)
+			if (Physics.Linecast(transform.position + new Vector3(0f, 1.5f, 0f), targetLinecast.transform.position, out hit) && hit.transform.tag == "gap")
 			{
-				print(((Component)val.transform).tag);
+				print(hit.transform.tag);
 				gap = true;
 				result = false;
 			}
-			else if (Physics.Linecast(((Component)this).transform.position + new Vector3(0f, 1.5f, 0f), player.position + new Vector3(0f, 1.5f, 0f), out val))
+			else if (Physics.Linecast(transform.position + new Vector3(0f, 1.5f, 0f), player.position + new Vector3(0f, 1.5f, 0f), out hit))
 			{
 				// The player counts as seen only when the first hit is the player transform
 				// itself.
-				result = (UnityEngine.Object)val.transform == (UnityEngine.Object)player;
+				result = hit.transform == player;
 			}
 			else
 			{
-				bool flag3 = !Physics.Linecast(((Component)this).transform.position, player.position);
-				result = ((!flag3) ? true : false);
+				result = Physics.Linecast(transform.position, player.position);
 			}
 		}
 		return result;
@@ -224,7 +222,7 @@ public class EnemyAI : MonoBehaviour
 		Vector3 lastVisiblePlayerPosition = player.position;
 		while (true)
 		{
-			if ((UnityEngine.Object)player == (UnityEngine.Object)null)
+			if (player == null)
 				yield break;
 			if (!(dist <= 15f))
 				yield break;
@@ -235,31 +233,31 @@ public class EnemyAI : MonoBehaviour
 			// the attack below only when both are within it.
 			if (!(distance <= dontComeCloserRange) && !(distance2 <= dontComeCloserRange))
 			{
-				object alive = UnityRuntimeServices.GetProperty(((Component)((Component)this).transform).GetComponent("EnemyHealth"), "alive");
+				object alive = UnityRuntimeServices.GetProperty(GetComponent("EnemyHealth"), "alive");
 				if (RuntimeServices.ToBool(alive))
 				{
 					if (PlayerHealth.alive)
 					{
 						startAttacking = false;
-						((Behaviour)((Component)this).GetComponent("scriptEnemyAttack")).enabled = false;
+						((Behaviour)GetComponent("scriptEnemyAttack")).enabled = false;
 						// While the attack clip plays, the destination and run fade are left alone
 						// so the attack is not cut off.
-						if (!((Component)this).animation.IsPlaying(attackArray[randomAttack].name))
+						if (!animation.IsPlaying(attackArray[randomAttack].name))
 						{
 							MoveTowards(lastVisiblePlayerPosition);
-							((Component)this).animation.CrossFade("run");
+							animation.CrossFade("run");
 						}
 					}
 				}
 			}
-			object alive2 = UnityRuntimeServices.GetProperty(((Component)((Component)this).transform).GetComponent("EnemyHealth"), "alive");
+			object alive2 = UnityRuntimeServices.GetProperty(GetComponent("EnemyHealth"), "alive");
 			if (!(distance > dontComeCloserRange) && !(distance2 > dontComeCloserRange) && RuntimeServices.ToBool(alive2) && PlayerHealth.alive)
 			{
 				RotateTowards(lastVisiblePlayerPosition);
 				startAttacking = true;
-				((Behaviour)((Component)this).GetComponent("scriptEnemyAttack")).enabled = true;
+				((Behaviour)GetComponent("scriptEnemyAttack")).enabled = true;
 			}
-			else if (RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(((Component)((Component)this).transform).GetComponent("EnemyHealth"), "alive")))
+			else if (RuntimeServices.ToBool(UnityRuntimeServices.GetProperty(GetComponent("EnemyHealth"), "alive")))
 			{
 				// Heads for the last seen position for up to 3 s, then gives up if the player is
 				// still unseen.
@@ -273,32 +271,32 @@ public class EnemyAI : MonoBehaviour
 
 	public virtual void RotateTowards(Vector3 position)
 	{
-		if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(((Component)((Component)this).transform).GetComponent("EnemyHealth"), "alive"), false))
+		if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(GetComponent("EnemyHealth"), "alive"), false))
 			return;
-		Vector3 val = position - ((Component)this).transform.position;
+		Vector3 direction = position - transform.position;
 		// Flattening the direction keeps the turn horizontal, and the length check avoids
 		// LookRotation on a near-zero vector.
-		val.y = 0f;
-		if (!((val).magnitude < 0.1f))
+		direction.y = 0f;
+		if (!(direction.magnitude < 0.1f))
 		{
-			((Component)this).transform.rotation = Quaternion.Slerp(((Component)this).transform.rotation, Quaternion.LookRotation(val), rotationSpeed * Time.deltaTime);
-			((Component)this).transform.eulerAngles = new Vector3(0f, ((Component)this).transform.eulerAngles.y, 0f);
+			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(direction), rotationSpeed * Time.deltaTime);
+			transform.eulerAngles = new Vector3(0f, transform.eulerAngles.y, 0f);
 		}
 	}
 
 	public virtual void MoveTowards(Vector3 position)
 	{
-		Vector3 val = position - ((Component)this).transform.position;
-		val.y = 0f;
+		Vector3 direction = position - transform.position;
+		direction.y = 0f;
 		// Within 0.5 of the target it stops steering and only clears gap.
-		if (!((val).magnitude < 0.5f))
+		if (!(direction.magnitude < 0.5f))
 		{
-			((Component)this).transform.rotation = Quaternion.Slerp(((Component)this).transform.rotation, Quaternion.LookRotation(val), rotationSpeed * Time.deltaTime);
-			((Component)this).transform.eulerAngles = new Vector3(0f, ((Component)this).transform.eulerAngles.y, 0f);
-			if (!((Component)this).animation.IsPlaying(attackArray[randomAttack].name))
+			transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(direction), rotationSpeed * Time.deltaTime);
+			transform.eulerAngles = new Vector3(0f, transform.eulerAngles.y, 0f);
+			if (!animation.IsPlaying(attackArray[randomAttack].name))
 			{
 				nav.destination = position;
-				((Component)this).animation.CrossFade("run");
+				animation.CrossFade("run");
 			}
 		}
 		else
@@ -313,11 +311,11 @@ public class EnemyAI : MonoBehaviour
 	/// </summary>
 	public virtual AutoWayPoint PickNextWaypoint(AutoWayPoint currentWaypoint)
 	{
-		Vector3 val = ((Component)this).transform.TransformDirection(Vector3.forward);
+		Vector3 forward = transform.TransformDirection(Vector3.forward);
 		AutoWayPoint result = currentWaypoint;
 		// Any dot product is at least -1, so the first connected waypoint other than the current
 		// one always replaces this start value.
-		float num = -10f;
+		float bestDot = -10f;
 		IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(currentWaypoint.connected);
 		while (enumerator.MoveNext())
 		{
@@ -326,12 +324,12 @@ public class EnemyAI : MonoBehaviour
 				current = RuntimeServices.Coerce(current, typeof(AutoWayPoint));
 			
 			AutoWayPoint autoWayPoint = (AutoWayPoint)current;
-			Vector3 val2 = Vector3.Normalize(((Component)autoWayPoint).transform.position - ((Component)this).transform.position);
+			Vector3 direction = Vector3.Normalize(autoWayPoint.transform.position - transform.position);
 			UnityRuntimeServices.Update(enumerator, autoWayPoint);
-			float num2 = Vector3.Dot(val2, val);
-			if (num2 > num && (UnityEngine.Object)autoWayPoint != (UnityEngine.Object)currentWaypoint)
+			float dot = Vector3.Dot(direction, forward);
+			if (dot > bestDot && autoWayPoint != currentWaypoint)
 			{
-				num = num2;
+				bestDot = dot;
 				result = autoWayPoint;
 				UnityRuntimeServices.Update(enumerator, autoWayPoint);
 			}
@@ -341,14 +339,14 @@ public class EnemyAI : MonoBehaviour
 
 	public virtual IEnumerator Death()
 	{
-		((Component)this).animation.Play("death1");
-		yield return new WaitForSeconds(((Component)this).animation["death1"].clip.length);
+		animation.Play("death1");
+		yield return new WaitForSeconds(animation["death1"].clip.length);
 	}
 
 	public virtual IEnumerator SearchPlayer(Vector3 position)
 	{
 		float timeOut = 3f;
-		while ((double)timeOut > 0.0)
+		while (timeOut > 0f)
 		{
 			MoveTowards(position);
 			if (CanSeeTarget())

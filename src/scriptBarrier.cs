@@ -17,16 +17,16 @@ public class scriptBarrier : MonoBehaviour {
 	public virtual void Update () {
 		// Both archers need an EnemyHealth component whose alive property reads false, or an
 		// unassigned archer throws every frame.
-		if (!RuntimeServices.ToBool (UnityRuntimeServices.GetProperty (((Component)((Component)this.archer1).transform).GetComponent ("EnemyHealth"), "alive"))) {
-			if (!RuntimeServices.ToBool (UnityRuntimeServices.GetProperty (((Component)((Component)this.archer2).transform).GetComponent ("EnemyHealth"), "alive"))) {
+		if (!RuntimeServices.ToBool (UnityRuntimeServices.GetProperty (this.archer1.transform.GetComponent ("EnemyHealth"), "alive"))) {
+			if (!RuntimeServices.ToBool (UnityRuntimeServices.GetProperty (this.archer2.transform.GetComponent ("EnemyHealth"), "alive"))) {
 				// once makes the teardown and the global flag run only a single time.
 				if (!this.once) {
-					((Component)this).active = false;
-					((Component)((Component)this).transform.Find ("ZBarrierCollForPlayer")).active = false;
-					((Component)((Component)((Component)this).transform.GetChild (0)).transform).particleEmitter.emit = false;
-					((Component)((Component)((Component)this).transform.GetChild (1)).transform).particleEmitter.emit = false;
-					((Component)((Component)((Component)this).transform.GetChild (2)).transform).particleEmitter.emit = false;
-					((Component)((Component)((Component)this).transform.GetChild (3)).transform).particleEmitter.emit = false;
+					this.active = false;
+					this.transform.Find ("ZBarrierCollForPlayer").active = false;
+					this.transform.GetChild (0).transform.particleEmitter.emit = false;
+					this.transform.GetChild (1).transform.particleEmitter.emit = false;
+					this.transform.GetChild (2).transform.particleEmitter.emit = false;
+					this.transform.GetChild (3).transform.particleEmitter.emit = false;
 					this.once = true;
 					// Sets a flag that other scripts read to know the fight is over.
 					EnemyAIMagi.allEnemiesDead = true;
@@ -38,11 +38,11 @@ public class scriptBarrier : MonoBehaviour {
 	public virtual void OnCollisionEnter (Collision other) {
 		// Daggers are destroyed on either a collision or a trigger hit, so the barrier stops them
 		// in both modes.
-		if (((Component)other.transform).tag == "Dagger") Object.Destroy (other.gameObject);
+		if (other.transform.tag == "Dagger") Object.Destroy (other.gameObject);
 	}
 	
 	public virtual void OnTriggerEnter (Collider other) {
-		if (((Component)((Component)other).transform).tag == "Dagger") Object.Destroy (((Component)other).gameObject);
+		if (other.transform.tag == "Dagger") Object.Destroy (other.gameObject);
 	}
 	
 	public virtual void Main () {

@@ -25,10 +25,10 @@ public class scriptSpawnEnemies : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if ((((Component) other.transform).tag == "Player")) {
+		if (other.transform.tag == "Player") {
 			// The clip plays at the player's position, not at this trigger.
-			AudioSource.PlayClipAtPoint(((Component) this).audio.clip, other.transform.position, this.volume);
-			((Component) MagicBarrier).audio.Play();
+			AudioSource.PlayClipAtPoint(this.audio.clip, other.transform.position, this.volume);
+			MagicBarrier.audio.Play();
 			foreach (Transform obj in MagicBarrier){
 				// The barrier's player collider child has no emitter to switch on, so it is
 				// skipped.
@@ -36,8 +36,8 @@ public class scriptSpawnEnemies : MonoBehaviour
 					obj.transform.particleEmitter.emit = true;
 				}
 			}
-			UnityScript.Lang.UnityRuntimeServices.Invoke(((Component) Magi.transform).GetComponent("EnemyAIMagi"), "Spawn", new object[0], typeof(MonoBehaviour));
-			((Component) this).active = false;
+			UnityScript.Lang.UnityRuntimeServices.Invoke(Magi.transform.GetComponent("EnemyAIMagi"), "Spawn", new object[0], typeof(MonoBehaviour));
+			this.active = false;
 		}
 		return;
 	}
