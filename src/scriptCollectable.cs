@@ -102,12 +102,8 @@ public class scriptCollectable : MonoBehaviour
 				UnityScript.Lang.UnityRuntimeServices.Invoke(score, "setScore", new object[] { 50 }, typeof(MonoBehaviour));
 		}
 		if (particles != null) {
-			GameObject[] _arr = particles;
-			for (int i = 0,
-			    count = _arr.Length;
-			    i < count; i++) {
-				GameObject obj = _arr[i];
-				obj.particleEmitter.emit = false;
+			foreach (GameObject particle in particles) {
+				particle.particleEmitter.emit = false;
 			}
 		}
 		// Destroys the parent, the whole pickup, after the emitters have been stopped.

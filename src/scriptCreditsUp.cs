@@ -15,7 +15,7 @@ public class scriptCreditsUp : MonoBehaviour {
 	/// Moves at speed units per second in local up, independent of frame rate.
 	/// </summary>
 	public virtual void Update () {
-		((Component)this).transform.Translate (Vector3.up * speed * Time.deltaTime);
+		transform.Translate (Vector3.up * speed * Time.deltaTime);
 	}
 	
 	public virtual void Main () {

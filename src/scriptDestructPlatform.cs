@@ -32,7 +32,6 @@ public class scriptDestructPlatform : UnityEngine.MonoBehaviour
 
     public void  OnTriggerEnter(UnityEngine.Collider other)
     {
-        UnityEngine.GameObject ua = default;
         // The triggered flag plus disabling this collider make the sequence run once; a second
         // entry would otherwise schedule Timer again.
         if (!triggered && other.tag == "Player")
@@ -41,14 +40,9 @@ public class scriptDestructPlatform : UnityEngine.MonoBehaviour
             triggered = true;
             this.collider.enabled = false;
             this.transform.parent.animation.Play();
-            UnityEngine.GameObject[] tempEnumerable = particles;
-            int tempIndex = 0;
-            int tempLength = ((System.Array)tempEnumerable).Length;
-            while (tempIndex < tempLength)
+            foreach (UnityEngine.GameObject particle in particles)
             {
-                ua = tempEnumerable[tempIndex];
-                ua.active = true;
-                tempIndex++;
+                particle.active = true;
             }
             Invoke("Timer", timeBeforeFall);
         }
@@ -56,22 +50,16 @@ public class scriptDestructPlatform : UnityEngine.MonoBehaviour
 
     public void  Timer()
     {
-        UnityEngine.GameObject ua = default;
         // The parent's collider is turned off first so the player drops with the blocks instead of
         // standing on an invisible floor.
         this.transform.parent.collider.enabled = false;
-        UnityEngine.GameObject[] tempEnumerable = blocks;
-        int tempIndex = 0;
-        int tempLength = ((System.Array)tempEnumerable).Length;
-        while (tempIndex < tempLength)
+        foreach (UnityEngine.GameObject block in blocks)
         {
-            ua = tempEnumerable[tempIndex];
             // Gravity follows whether this component is enabled, so a disabled script lets the
             // blocks go non-kinematic without falling.
-            ua.rigidbody.useGravity = this.enabled;
-            ua.collider.enabled = true;
-            ua.rigidbody.isKinematic = false;
-            tempIndex++;
+            block.rigidbody.useGravity = this.enabled;
+            block.collider.enabled = true;
+            block.rigidbody.isKinematic = false;
         }
         Invoke("Destroytimer", timeBeforedestroy);
     }

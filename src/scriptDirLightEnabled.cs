@@ -9,15 +9,15 @@ public class scriptDirLightEnabled : MonoBehaviour {
 	/// Forces this object active in every phase and every frame.
 	/// </summary>
 	public virtual void Awake () {
-		((Component)((Component)this).transform).active = true;
+		transform.active = true;
 	}
 	
 	public virtual void Start () {
-		((Component)((Component)this).transform).active = true;
+		transform.active = true;
 	}
 	
 	public virtual void Update () {
-		((Component)((Component)this).transform).active = true;
+		transform.active = true;
 	}
 	
 	public virtual void Main () {

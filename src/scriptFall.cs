@@ -10,7 +10,7 @@ public class scriptFall : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(Collider other)
     {
-        if (((Component)((Component)other).transform).tag == "Player")
+        if (other.transform.tag == "Player")
         {
             scriptPauseMenu.fall = true;
         }

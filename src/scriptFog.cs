@@ -10,8 +10,8 @@ public class scriptFog : MonoBehaviour
     {
         // Offset grows with game time, so the texture scrolls horizontally at scrollSpeed units
         // per second.
-        float num = Time.time * (float)scrollSpeed;
-        ((Component)this).renderer.material.mainTextureOffset = new Vector2(num, 0);
+        float offset = Time.time * scrollSpeed;
+        renderer.material.mainTextureOffset = new Vector2(offset, 0);
     }
 
     public virtual void Main()

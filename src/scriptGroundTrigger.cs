@@ -59,56 +59,56 @@ public class scriptGroundTrigger : MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerStay(Collider other)
 	{
-		if (((Component)other.transform).tag == "Player")
+		if (other.transform.tag == "Player")
 		{
 			// Rearms OnTriggerExit so the next exit raises the object exactly once.
 			i = 0;
 			if (!once)
 			{
-				((Component)this).audio.Play();
-				((Component)this.transform).animation["animGroundTrigger"].speed = 1;
-				((Component)this.transform).animation.Play();
+				audio.Play();
+				this.transform.animation["animGroundTrigger"].speed = 1;
+				this.transform.animation.Play();
 				once = true;
 				onTrigger = false;
 			}
-			if ((bool) someObject)
+			if (someObject)
 			{
 				if (!alwaysDown)
 				{
 					// The target component is found by name as "script" plus the object's name,
 					// and "Use" is sent on every stay step, not once.
-					UnityRuntimeServices.Invoke(someObject.GetComponent(RuntimeServices.op_Addition("script", ((UnityEngine.Object)someObject).name)), "Use", new object[0], typeof(MonoBehaviour));
+					UnityRuntimeServices.Invoke(someObject.GetComponent(RuntimeServices.op_Addition("script", someObject.name)), "Use", new object[0], typeof(MonoBehaviour));
 				}
 				else
 				{
 					// The collider is turned off so the plate stays down and no exit or further
 					// stay events follow.
-					UnityRuntimeServices.Invoke(someObject.GetComponent(RuntimeServices.op_Addition("script", ((UnityEngine.Object)someObject).name)), "UseStopDown", new object[0], typeof(MonoBehaviour));
-					((Component)this.transform).collider.enabled = false;
+					UnityRuntimeServices.Invoke(someObject.GetComponent(RuntimeServices.op_Addition("script", someObject.name)), "UseStopDown", new object[0], typeof(MonoBehaviour));
+					this.transform.collider.enabled = false;
 				}
 			}
-			if ((bool) someOBJAnimation)
+			if (someOBJAnimation)
 			{
-				RuntimeServices.SetProperty(((Component)other.transform).GetComponent("CharacterMotor"), "canControl", false);
-				RuntimeServices.SetProperty(((Component)other.transform).GetComponent("PlatformInputController"), "autoRotate", false);
-				RuntimeServices.SetProperty(((Component)other.transform).GetComponent("scriptAnimator"), "enabled", false);
+				RuntimeServices.SetProperty(other.transform.GetComponent("CharacterMotor"), "canControl", false);
+				RuntimeServices.SetProperty(other.transform.GetComponent("PlatformInputController"), "autoRotate", false);
+				RuntimeServices.SetProperty(other.transform.GetComponent("scriptAnimator"), "enabled", false);
 				player.animation.Play("Idle");
 				// The current follow target is kept so ResetCamera can hand the camera back.
 				tempPlayer = cameraScript.target;
 				cameraScript.smoothTime = timeOfCameraMovement;
 				cameraScript.target = someOBJAnimation.transform;
 				// Moving platforms get "Use" and anything else gets "UseStopDown".
-				if (((UnityEngine.Object)someOBJAnimation.transform.root).name != "prefabMovingPlatform01")
+				if (someOBJAnimation.transform.root.name != "prefabMovingPlatform01")
 				{
 					someOBJAnimation.audio.Play();
-					UnityRuntimeServices.Invoke(someOBJAnimation.GetComponent(RuntimeServices.op_Addition("script", ((UnityEngine.Object)someOBJAnimation).name)), "UseStopDown", new object[0], typeof(MonoBehaviour));
+					UnityRuntimeServices.Invoke(someOBJAnimation.GetComponent(RuntimeServices.op_Addition("script", someOBJAnimation.name)), "UseStopDown", new object[0], typeof(MonoBehaviour));
 				}
 				else
 				{
 					someOBJAnimation.audio.Play();
-					UnityRuntimeServices.Invoke(someOBJAnimation.GetComponent(RuntimeServices.op_Addition("script", ((UnityEngine.Object)someOBJAnimation).name)), "Use", new object[0], typeof(MonoBehaviour));
+					UnityRuntimeServices.Invoke(someOBJAnimation.GetComponent(RuntimeServices.op_Addition("script", someOBJAnimation.name)), "Use", new object[0], typeof(MonoBehaviour));
 				}
-				((Component)this.transform).collider.enabled = false;
+				this.transform.collider.enabled = false;
 				// The collider is already off, so this pan happens once per plate. The camera
 				// returns after timeToReset seconds.
 				Invoke("ResetCamera", timeToReset);
@@ -119,22 +119,22 @@ public class scriptGroundTrigger : MonoBehaviour
 	public virtual void OnTriggerExit(Collider other)
 	{
 		// i gates this to one run per press, since the player can fire several exits.
-		if (!alwaysDown && ((Component)other.transform).tag == "Player" && i == 0)
+		if (!alwaysDown && other.transform.tag == "Player" && i == 0)
 		{
 			i++;
-			((Component)this.transform).animation["animGroundTrigger"].speed = -1f;
-			((Component)this.transform).animation.Play();
+			this.transform.animation["animGroundTrigger"].speed = -1f;
+			this.transform.animation.Play();
 			once = false;
 			onTrigger = true;
 			print("USEUP");
-			if ((bool) someObject)
-				UnityRuntimeServices.Invoke(someObject.GetComponent(RuntimeServices.op_Addition("script", ((UnityEngine.Object)someObject).name)), "UseUp", new object[0], typeof(MonoBehaviour));
+			if (someObject)
+				UnityRuntimeServices.Invoke(someObject.GetComponent(RuntimeServices.op_Addition("script", someObject.name)), "UseUp", new object[0], typeof(MonoBehaviour));
 		}
 	}
 
 	public virtual void ResetCamera()
 	{
-		(cameraScript as SmoothFollow2D).target = RuntimeServices.Coerce(tempPlayer, typeof(Transform)) as Transform;
+		cameraScript.target = RuntimeServices.Coerce(tempPlayer, typeof(Transform)) as Transform;
 		// Control returns one second after the camera is sent back, so the player stays frozen
 		// while it travels home.
 		StartCoroutine_Auto(StopPlayer());
@@ -149,10 +149,10 @@ public class scriptGroundTrigger : MonoBehaviour
 
 	public virtual IEnumerator StopPlayer()
 	{
-		yield return new WaitForSeconds((float)1);
-		RuntimeServices.SetProperty(((Component)player.transform).GetComponent("CharacterMotor"), "canControl", true);
-		RuntimeServices.SetProperty(((Component)player.transform).GetComponent("PlatformInputController"), "autoRotate", true);
-		RuntimeServices.SetProperty(((Component)player.transform).GetComponent("scriptAnimator"), "enabled", true);
+		yield return new WaitForSeconds(1);
+		RuntimeServices.SetProperty(player.transform.GetComponent("CharacterMotor"), "canControl", true);
+		RuntimeServices.SetProperty(player.transform.GetComponent("PlatformInputController"), "autoRotate", true);
+		RuntimeServices.SetProperty(player.transform.GetComponent("scriptAnimator"), "enabled", true);
 	}
 
 	public virtual void Main()

@@ -17,9 +17,9 @@ public class scriptLeft : MonoBehaviour
 	public virtual void Update()
 	{
 		// Both inputs are read only while the raycast hits something.
-		if ((UnityEngine.Object) scriptRaycast.castedObject != (UnityEngine.Object) null)
+		if (scriptRaycast.castedObject != null)
 		{
-			if (((UnityEngine.Object)scriptRaycast.castedObject.transform).name == "Left" && Input.GetMouseButtonDown(0))
+			if (scriptRaycast.castedObject.transform.name == "Left" && Input.GetMouseButtonDown(0))
 			{
 				print("LEFT");
 				// Clicking "Left" raises i and left arrow lowers it, so i always stays within

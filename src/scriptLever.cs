@@ -26,7 +26,7 @@ public class scriptLever : UnityEngine.MonoBehaviour
 
     public void  Start()
     {
-        this.cameraScript = (SmoothFollow2D)(object)UnityEngine.GameObject.FindGameObjectWithTag("MainCamera").GetComponent("SmoothFollow2D");
+        this.cameraScript = (SmoothFollow2D)UnityEngine.GameObject.FindGameObjectWithTag("MainCamera").GetComponent("SmoothFollow2D");
         this.cameraa = UnityEngine.GameObject.FindGameObjectWithTag("MainCamera").gameObject;
     }
 
@@ -61,13 +61,13 @@ public class scriptLever : UnityEngine.MonoBehaviour
         this.audio.Play();
         // Disabling the trigger makes the lever single-use.
         this.transform.collider.enabled = false;
-        if ((bool) someObject)
+        if (someObject)
         {
             // The target component is found by the name "script" plus the object's name, so
             // renaming the object breaks the link.
             UnityScript.Lang.UnityRuntimeServices.Invoke(someObject.GetComponent("script" + someObject.name), "Use", new object[0], typeof(UnityEngine.MonoBehaviour));
         }
-        if ((bool) someOBJAnimation)
+        if (someOBJAnimation)
         {
             // The current target is saved so ResetCamera can hand the camera back.
             this.tempPlayer = this.cameraScript.target;

@@ -38,7 +38,7 @@ public class scriptPressurePuzzle : UnityEngine.MonoBehaviour
 
     public void  InstanciateParticle()
     {
-        if ((bool) particle)
+        if (particle)
         {
             this.temp = this.transform.position;
             // Particles spawn 1.2 units below the trap's pivot.

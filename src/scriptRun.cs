@@ -14,20 +14,17 @@ public class scriptRun : MonoBehaviour
 	{
 		// Plays the footstep sound while the parent's runForward animation is playing. The once
 		// flag starts the loop on the first running frame only, not on every frame.
-		Animation animation = ((Component)((Component)this).transform.parent).animation;
-		bool flag = animation.IsPlaying("runForward");
-		if (flag)
+		if (transform.parent.animation.IsPlaying("runForward"))
 		{
-			bool flag2 = once;
-			if (!flag2)
+			if (!once)
 			{
-				((Component)this).audio.Play();
+				audio.Play();
 			}
 			once = true;
 		}
 		else
 		{
-			((Component)this).audio.Stop();
+			audio.Stop();
 			once = false;
 		}
 	}

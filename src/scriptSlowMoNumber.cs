@@ -20,7 +20,7 @@ public class scriptSlowMoNumber : MonoBehaviour
 
 	public virtual void Update()
 	{
-		((TextMesh) ((Component) this).GetComponent("TextMesh")).text = "x " + ((scriptSlowMO) ((GameObject) player).transform.GetComponent("scriptSlowMO")).numberOfClicks;
+		((TextMesh) GetComponent("TextMesh")).text = "x " + ((scriptSlowMO) ((GameObject) player).transform.GetComponent("scriptSlowMO")).numberOfClicks;
 		return;
 	}
 }

@@ -19,7 +19,7 @@ public class scriptSlowMoTime : MonoBehaviour
 
 	public virtual void Update()
 	{
-		((TextMesh) ((Component) this).GetComponent("TextMesh")).text = string.Empty + Mathf.RoundToInt(((scriptSlowMO) ((GameObject) player).transform.GetComponent("scriptSlowMO")).timeLeft) + " s";
+		((TextMesh) GetComponent("TextMesh")).text = string.Empty + Mathf.RoundToInt(((scriptSlowMO) ((GameObject) player).transform.GetComponent("scriptSlowMO")).timeLeft) + " s";
 		return;
 	}
 }

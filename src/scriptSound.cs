@@ -20,7 +20,7 @@ public class scriptSound : MonoBehaviour
 
 	public virtual void Start()
 	{
-		((Component) this).audio.Play();
+		audio.Play();
 		return;
 	}
 

@@ -9,7 +9,7 @@ public class scriptSpikes : MonoBehaviour {
 	}
 	
 	public virtual void OnTriggerEnter (Collider other) {
-		if (((Component)((Component)other).transform).tag == "Player") {
+		if (other.transform.tag == "Player") {
 			print ("spikes");
 			// Only sets the shared flag; whatever reacts to the player's death reads
 			// scriptPauseMenu.spikes elsewhere.

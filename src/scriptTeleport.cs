@@ -23,9 +23,9 @@ public class scriptTeleport : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if ((((Component) other.transform).tag == "Player")) {
-			AudioSource.PlayClipAtPoint(((Component) this).audio.clip, playerGoTo.transform.position, volume);
-			((Component) this).active = false;
+		if (other.transform.tag == "Player") {
+			AudioSource.PlayClipAtPoint(audio.clip, playerGoTo.transform.position, volume);
+			active = false;
 			other.transform.position = playerGoTo.transform.position;
 		}
 		return;

@@ -30,14 +30,11 @@ public class scriptTriggerSpikes : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		if ((((Component) other.transform).tag == "Player")) {
-			int i;
-			i = 0;
-			Transform[] spikeList = spikes;
+		if (other.transform.tag == "Player") {
 			// Every listed spike must carry scriptMovingSpikesSpeed, and an empty array does
 			// nothing.
-			for (int count = spikeList.Length; i < count; i++) {
-				UnityScript.Lang.UnityRuntimeServices.Invoke(((Component) spikeList[i].transform).GetComponent("scriptMovingSpikesSpeed"), "PlayWithDelay", new object[0], typeof(MonoBehaviour));
+			foreach (Transform spike in spikes) {
+				UnityScript.Lang.UnityRuntimeServices.Invoke(spike.transform.GetComponent("scriptMovingSpikesSpeed"), "PlayWithDelay", new object[0], typeof(MonoBehaviour));
 			}
 		}
 		return;

@@ -21,13 +21,11 @@ public class scriptpref_pillar_static01 : MonoBehaviour {
 		Vector3 position;
 		// Each call sinks by a fixed speedDown with no deltaTime, so the speed depends on how
 		// often this is called; it stops once at or below lowest.
-		if (((Component)this).transform.position.y > lowest) {
-			y = ((Component)this).transform.position.y - speedDown;
-			position = ((Component)this).transform.position;
-			float y_0;
-			position.y = y_0 = y;
-			Vector3 position_1;
-			((Component)this).transform.position = position_1 = position;
+		if (transform.position.y > lowest) {
+			y = transform.position.y - speedDown;
+			position = transform.position;
+			position.y = y;
+			transform.position = position;
 		}
 	}
 	
@@ -36,15 +34,11 @@ public class scriptpref_pillar_static01 : MonoBehaviour {
 		// flag ends the coroutine.
 		while (scriptGroundTrigger.onTrigger) {
 			yield return new WaitForSeconds (0);
-			if (((Component)this).transform.position.y < highest) {
-				float y_0;
-				float y = y_0 = ((Component)this).transform.position.y + speedUp;
-				Vector3 position;
-				Vector3 position_1 = position = ((Component)this).transform.position;
-				float y_1;
-				position_1.y = y_1 = y;
-				Vector3 position_2;
-				((Component)this).transform.position = position_2 = position_1;
+			if (transform.position.y < highest) {
+				float y = transform.position.y + speedUp;
+				Vector3 position = transform.position;
+				position.y = y;
+				transform.position = position;
 			}
 		}
 	}
@@ -57,32 +51,28 @@ public class scriptpref_pillar_static01 : MonoBehaviour {
 		yield return new WaitForSeconds (delay);
 		print ("HI " + highest);
 		print ("LO " + lowest);
-		((Component)this).audio.Play ();
+		audio.Play ();
 		float i = highest;
 		while (i > lowest - speedStopDown) {
 			yield return new WaitForSeconds (0);
-			float y_0;
-			float y = y_0 = Mathf.Max (i, lowest);
-			Vector3 position;
-			Vector3 position_1 = position = ((Component)this).transform.position;
-			float y_1;
-			position_1.y = y_1 = y;
-			Vector3 position_2;
-			((Component)this).transform.position = position_2 = position_1;
+			float y = Mathf.Max (i, lowest);
+			Vector3 position = transform.position;
+			position.y = y;
+			transform.position = position;
 			// The last y written is lowest; e.g. highest 5, lowest 0, step 2 sets 5, 3, 1, 0.
 			i -= speedStopDown;
 		}
-		((Component)this).audio.Stop ();
+		audio.Stop ();
 	}
 	
 	public virtual IEnumerator Use2 () {
 		print ("USE2");
-		((Component)this).audio.Play ();
-		((Component)this).animation.Play ("PillarDown");
+		audio.Play ();
+		animation.Play ("PillarDown");
 		// Sound lasts exactly as long as the PillarDown clip, so the clip must exist on the
 		// animation.
-		yield return new WaitForSeconds (((Component)this).animation["PillarDown"].clip.length);
-		((Component)this).audio.Stop ();
+		yield return new WaitForSeconds (animation["PillarDown"].clip.length);
+		audio.Stop ();
 	}
 	
 	public virtual void Main () {

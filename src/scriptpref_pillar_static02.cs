@@ -30,38 +30,32 @@ public class scriptpref_pillar_static02 : MonoBehaviour {
 	
 	public virtual void Use () {
 		if (once) {
-			((Component)this).audio.Play ();
+			audio.Play ();
 			once = false;
 		}
 		float y;
 		Vector3 position;
-		if (((Component)this).transform.position.y > lowest) {
+		if (transform.position.y > lowest) {
 			// Sinks by down units per second, frame-rate independent, e.g. 0.05 per second takes
 			// 20 seconds per unit.
-			y = ((Component)this).transform.position.y - Time.deltaTime * down;
-			position = ((Component)this).transform.position;
-			float y_0;
-			position.y = y_0 = y;
-			Vector3 position_1;
-			((Component)this).transform.position = position_1 = position;
+			y = transform.position.y - Time.deltaTime * down;
+			position = transform.position;
+			position.y = y;
+			transform.position = position;
 		}
 	}
 	
 	public virtual IEnumerator UseUp () {
-		((Component)this).audio.PlayOneShot (((Component)this).audio.clip);
+		audio.PlayOneShot (audio.clip);
 		once = true;
 		// Rises at up units per second for as long as the trigger flag holds, yielding one frame
 		// per step.
 		while (scriptGroundTrigger.onTrigger) {
-			if (((Component)this).transform.position.y < highest) {
-				float y_0;
-				float y = y_0 = ((Component)this).transform.position.y + Time.deltaTime * up;
-				Vector3 position;
-				Vector3 position_1 = position = ((Component)this).transform.position;
-				float y_1;
-				position_1.y = y_1 = y;
-				Vector3 position_2;
-				((Component)this).transform.position = position_2 = position_1;
+			if (transform.position.y < highest) {
+				float y = transform.position.y + Time.deltaTime * up;
+				Vector3 position = transform.position;
+				position.y = y;
+				transform.position = position;
 			}
 			yield return null;
 		}
@@ -76,20 +70,16 @@ public class scriptpref_pillar_static02 : MonoBehaviour {
 		float i = highest;
 		while (i > lowest - speedStopDown) {
 			yield return new WaitForSeconds (0);
-			float y_0;
-			float y = y_0 = Mathf.Max (i, lowest);
-			Vector3 position;
-			Vector3 position_1 = position = ((Component)this).transform.position;
-			float y_1;
-			position_1.y = y_1 = y;
-			Vector3 position_2;
-			((Component)this).transform.position = position_2 = position_1;
+			float y = Mathf.Max (i, lowest);
+			Vector3 position = transform.position;
+			position.y = y;
+			transform.position = position;
 			i -= speedStopDown;
 		}
 	}
 	
 	public virtual void Use2 () {
-		((Component)this).animation.Play ("PillarDown");
+		animation.Play ("PillarDown");
 	}
 	
 	public virtual void Main () {

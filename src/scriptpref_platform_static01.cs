@@ -20,12 +20,12 @@ public class scriptpref_platform_static01 : MonoBehaviour {
 	/// </summary>
 	public virtual IEnumerator Use () {
 		yield return new WaitForSeconds (SomeObjectDelay);
-		((Component)this).animation.Play ();
+		animation.Play ();
 	}
 	
 	public virtual IEnumerator UseStopDown () {
 		yield return new WaitForSeconds (SomeObjectDelay);
-		((Component)this).animation.Play ();
+		animation.Play ();
 	}
 	
 	public virtual void Main () {
