@@ -20,9 +20,7 @@ public class Camera_FadeToBlack : MonoBehaviour
 			// s.
 			alpha += fadeDir * fadeSpeed * Time.deltaTime;
 			alpha = Mathf.Clamp01(alpha);
-			var tempColor79 = GUI.color;
-			var colorT79 = new Color(tempColor79.r, tempColor79.g, tempColor79.b, alpha);
-			GUI.color = colorT79;
+			GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
 			// Lower GUI depth draws on top, so -1000 covers other OnGUI output.
 			GUI.depth = drawDepth;
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), fadeOutTexture);
@@ -30,9 +28,7 @@ public class Camera_FadeToBlack : MonoBehaviour
 		else
 		{
 			alpha = 1;
-			var tempColor80 = GUI.color;
-			var colorT80 = new Color(tempColor80.r, tempColor80.g, tempColor80.b, alpha);
-			GUI.color = colorT80;
+			GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
 			GUI.depth = drawDepth;
 			GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), fadeOutTexture);
 		}

@@ -44,11 +44,11 @@ public class scriptDoor : MonoBehaviour
         j = 1;
         endLevelGUI = GameObject.Find("prefabEndLevelGUI").transform;
         scriptDoor.newHighscore = false;
-        levelmanager = ((Component)GameObject.Find("prefabLevelManager").transform).GetComponent("scriptLevelManager");
+        levelmanager = GameObject.Find("prefabLevelManager").transform.GetComponent("scriptLevelManager");
         player = GameObject.FindGameObjectWithTag("Player");
         pauseMenu = GameObject.Find("prefabPauseMenu");
-        playerAttack = ((Component)GameObject.FindGameObjectWithTag("Player").transform).GetComponent("scriptAttack");
-        playerMov = ((Component)GameObject.FindGameObjectWithTag("Player").transform).GetComponent("CharacterMotor");
+        playerAttack = GameObject.FindGameObjectWithTag("Player").transform.GetComponent("scriptAttack");
+        playerMov = GameObject.FindGameObjectWithTag("Player").transform.GetComponent("CharacterMotor");
         cam = GameObject.FindGameObjectWithTag("MainCamera");
         cam2 = GameObject.FindGameObjectWithTag("CameraGUI").camera;
         loadedLevel = Application.loadedLevel;
@@ -58,7 +58,7 @@ public class scriptDoor : MonoBehaviour
 
     public virtual void Update()
     {
-        distance = Vector3.Distance(((Component)this).transform.position, (Vector3)UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(player, "transform"), "position"));
+        distance = Vector3.Distance(transform.position, (Vector3)UnityRuntimeServices.GetProperty(UnityRuntimeServices.GetProperty(player, "transform"), "position"));
         if (Input.GetKeyDown(KeyCode.H))
         {
             PlayerPrefs.DeleteKey(RuntimeServices.op_Addition(Application.loadedLevelName, "highscore"));
@@ -69,14 +69,14 @@ public class scriptDoor : MonoBehaviour
             StartCoroutine_Auto(ShowScore());
         }
 
-        if ((UnityEngine.Object)scriptRaycast.castedObject != (UnityEngine.Object)null)
+        if (scriptRaycast.castedObject != null)
         {
-            print(RuntimeServices.op_Addition("CASTED OBJECT: ", ((UnityEngine.Object)scriptRaycast.castedObject.transform).name));
+            print(RuntimeServices.op_Addition("CASTED OBJECT: ", scriptRaycast.castedObject.transform.name));
         }
 
         // Every condition must hold in the same frame: the raycast hit is named "prefabDoor", the
         // key is held, the left button was pressed this frame and the distance is under 8.
-        if ((UnityEngine.Object)scriptRaycast.castedObject != (UnityEngine.Object)null && ((UnityEngine.Object)scriptRaycast.castedObject.transform).name == "prefabDoor" && scriptPortal.hasKey && Input.GetMouseButtonDown(0) && Boo.Lang.Runtime.RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", distance, 8)))
+        if (scriptRaycast.castedObject != null && scriptRaycast.castedObject.transform.name == "prefabDoor" && scriptPortal.hasKey && Input.GetMouseButtonDown(0) && Boo.Lang.Runtime.RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", distance, 8)))
         {
             RuntimeServices.SetProperty(RuntimeServices.Invoke(UnityRuntimeServices.GetProperty(cam, "transform"), "GetComponent", new object[] { "scriptRaycast" }), "Kamera", cam2);
             // Incremented here and decremented once in ShowGUI, so the stars key uses the level
@@ -85,7 +85,7 @@ public class scriptDoor : MonoBehaviour
             level++;
             print("DOOR");
             PlayerPrefs.SetInt("level", level);
-            System.Collections.IEnumerator guiChildren = UnityRuntimeServices.GetEnumerator(((Component)endLevelGUI).transform.FindChild("GUI"));
+            System.Collections.IEnumerator guiChildren = UnityRuntimeServices.GetEnumerator(endLevelGUI.transform.FindChild("GUI"));
             while (guiChildren.MoveNext())
             {
                 object o = guiChildren.Current;
@@ -109,7 +109,7 @@ public class scriptDoor : MonoBehaviour
             UnityRuntimeServices.Invoke(player, "SetActiveRecursively", new object[] { false }, typeof(MonoBehaviour));
             scriptRaycast.inMenu = true;
             RuntimeServices.SetProperty(playerMov, "enabled", false);
-            ((Component)((Component)this).transform).collider.enabled = false;
+            transform.collider.enabled = false;
             grayscale = UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(cam, "transform"), "GetComponent", new object[] { "GrayscaleEffect" }, typeof(MonoBehaviour));
             vignette = UnityRuntimeServices.Invoke(UnityRuntimeServices.GetProperty(cam, "transform"), "GetComponent", new object[] { "Vignetting" }, typeof(MonoBehaviour));
             RuntimeServices.SetProperty(grayscale, "enabled", true);
@@ -134,32 +134,32 @@ public class scriptDoor : MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator ShowScore()
     {
-        ((Component)((Component)endLevelGUI).transform.FindChild("Score")).active = true;
-        ((Component)((Component)endLevelGUI).transform.FindChild("ScoreNumber")).active = true;
-        RuntimeServices.SetProperty(((Component)((Component)((Component)endLevelGUI).transform.FindChild("ScoreNumber")).transform).GetComponent("TextMesh"), "text", RuntimeServices.InvokeBinaryOperator("op_Addition", string.Empty, UnityRuntimeServices.GetProperty(levelmanager, "score")));
+        endLevelGUI.transform.FindChild("Score").active = true;
+        endLevelGUI.transform.FindChild("ScoreNumber").active = true;
+        RuntimeServices.SetProperty(endLevelGUI.transform.FindChild("ScoreNumber").transform.GetComponent("TextMesh"), "text", RuntimeServices.InvokeBinaryOperator("op_Addition", string.Empty, UnityRuntimeServices.GetProperty(levelmanager, "score")));
         yield return new WaitForSeconds(1);
         if (Boo.Lang.Runtime.RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", UnityRuntimeServices.GetProperty(levelmanager, "restSeconds"), 0)))
         {
-            ((Component)((Component)endLevelGUI).transform.FindChild("TimeBonus")).active = true;
-            ((Component)((Component)endLevelGUI).transform.FindChild("TimeBonusNumber")).active = true;
+            endLevelGUI.transform.FindChild("TimeBonus").active = true;
+            endLevelGUI.transform.FindChild("TimeBonusNumber").active = true;
             // For positive remaining seconds, restSec has already been rewritten by addScore to
             // the bonus percent, e.g. bonus 1.35 gives 35, shown as "+35%".
-            RuntimeServices.SetProperty(((Component)((Component)((Component)endLevelGUI).transform.FindChild("TimeBonusNumber")).transform).GetComponent("TextMesh"), "text", RuntimeServices.op_Addition(RuntimeServices.op_Addition("+", Mathf.RoundToInt(RuntimeServices.UnboxSingle(restSec))), "%"));
+            RuntimeServices.SetProperty(endLevelGUI.transform.FindChild("TimeBonusNumber").transform.GetComponent("TextMesh"), "text", RuntimeServices.op_Addition(RuntimeServices.op_Addition("+", Mathf.RoundToInt(RuntimeServices.UnboxSingle(restSec))), "%"));
         }
 
         if (Boo.Lang.Runtime.RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", UnityRuntimeServices.GetProperty(levelmanager, "restSeconds"), 0)))
         {
-            ((Component)((Component)endLevelGUI).transform.FindChild("TimeBonus")).active = true;
-            ((Component)((Component)endLevelGUI).transform.FindChild("TimeBonusNumber")).active = true;
+            endLevelGUI.transform.FindChild("TimeBonus").active = true;
+            endLevelGUI.transform.FindChild("TimeBonusNumber").active = true;
             // For negative remaining seconds restSec is the negative percent, e.g. bonus 0.80 gives
             // restSec -20 and the text "-20%".
-            RuntimeServices.SetProperty(((Component)((Component)((Component)endLevelGUI).transform.FindChild("TimeBonusNumber")).transform).GetComponent("TextMesh"), "text", RuntimeServices.op_Addition(RuntimeServices.op_Addition("-", -Mathf.RoundToInt(RuntimeServices.UnboxSingle(restSec))), "%"));
+            RuntimeServices.SetProperty(endLevelGUI.transform.FindChild("TimeBonusNumber").transform.GetComponent("TextMesh"), "text", RuntimeServices.op_Addition(RuntimeServices.op_Addition("-", -Mathf.RoundToInt(RuntimeServices.UnboxSingle(restSec))), "%"));
         }
 
         yield return new WaitForSeconds(1);
-        ((Component)((Component)endLevelGUI).transform.FindChild("FinalScore")).active = true;
-        ((Component)((Component)endLevelGUI).transform.FindChild("FinalScoreNumber")).active = true;
-        RuntimeServices.SetProperty(((Component)((Component)((Component)endLevelGUI).transform.FindChild("FinalScoreNumber")).transform).GetComponent("TextMesh"), "text", RuntimeServices.op_Addition(string.Empty, Mathf.RoundToInt(totalscore)));
+        endLevelGUI.transform.FindChild("FinalScore").active = true;
+        endLevelGUI.transform.FindChild("FinalScoreNumber").active = true;
+        RuntimeServices.SetProperty(endLevelGUI.transform.FindChild("FinalScoreNumber").transform.GetComponent("TextMesh"), "text", RuntimeServices.op_Addition(string.Empty, Mathf.RoundToInt(totalscore)));
         showStars = true;
     }
 
@@ -174,9 +174,9 @@ public class scriptDoor : MonoBehaviour
             // once.
             if (!(totalscore < oneStar) && !(totalscore >= doubleStar) && !end)
             {
-                ((Component)((Component)endLevelGUI).transform.FindChild("Star1")).active = true;
-                ((Component)((Component)endLevelGUI).transform.FindChild("Star1").GetChild(0)).active = true;
-                ((Component)((Component)((Component)((Component)endLevelGUI).transform.FindChild("GUI")).transform.FindChild("PointLight")).transform).animation.Play("animPointLight");
+                endLevelGUI.transform.FindChild("Star1").active = true;
+                endLevelGUI.transform.FindChild("Star1").GetChild(0).active = true;
+                endLevelGUI.transform.FindChild("GUI").transform.FindChild("PointLight").transform.animation.Play("animPointLight");
                 end = true;
                 level--;
                 // The saved count only rises: a one-star result is written only when nothing is
@@ -190,12 +190,12 @@ public class scriptDoor : MonoBehaviour
 
             if (!(totalscore < doubleStar) && !(totalscore >= tripleStar) && !end)
             {
-                ((Component)((Component)endLevelGUI).transform.FindChild("Star1")).active = true;
-                ((Component)((Component)endLevelGUI).transform.FindChild("Star1").GetChild(0)).active = true;
+                endLevelGUI.transform.FindChild("Star1").active = true;
+                endLevelGUI.transform.FindChild("Star1").GetChild(0).active = true;
                 yield return new WaitForSeconds(1);
-                ((Component)((Component)endLevelGUI).transform.FindChild("Star2")).active = true;
-                ((Component)((Component)endLevelGUI).transform.FindChild("Star2").GetChild(0)).active = true;
-                ((Component)((Component)((Component)((Component)endLevelGUI).transform.FindChild("GUI")).transform.FindChild("PointLight")).transform).animation.Play("animPointLight");
+                endLevelGUI.transform.FindChild("Star2").active = true;
+                endLevelGUI.transform.FindChild("Star2").GetChild(0).active = true;
+                endLevelGUI.transform.FindChild("GUI").transform.FindChild("PointLight").transform.animation.Play("animPointLight");
                 end = true;
                 level--;
                 // Two stars replace a saved 0 or 1 but never a saved 3.
@@ -208,15 +208,15 @@ public class scriptDoor : MonoBehaviour
 
             if (!(totalscore < tripleStar) && !end)
             {
-                ((Component)((Component)endLevelGUI).transform.FindChild("Star1")).active = true;
-                ((Component)((Component)endLevelGUI).transform.FindChild("Star1").GetChild(0)).active = true;
+                endLevelGUI.transform.FindChild("Star1").active = true;
+                endLevelGUI.transform.FindChild("Star1").GetChild(0).active = true;
                 yield return new WaitForSeconds(1);
-                ((Component)((Component)endLevelGUI).transform.FindChild("Star2")).active = true;
-                ((Component)((Component)endLevelGUI).transform.FindChild("Star2").GetChild(0)).active = true;
+                endLevelGUI.transform.FindChild("Star2").active = true;
+                endLevelGUI.transform.FindChild("Star2").GetChild(0).active = true;
                 yield return new WaitForSeconds(1);
-                ((Component)((Component)endLevelGUI).transform.FindChild("Star3")).active = true;
-                ((Component)((Component)endLevelGUI).transform.FindChild("Star3").GetChild(0)).active = true;
-                ((Component)((Component)((Component)((Component)endLevelGUI).transform.FindChild("GUI")).transform.FindChild("PointLight")).transform).animation.Play("animPointLight");
+                endLevelGUI.transform.FindChild("Star3").active = true;
+                endLevelGUI.transform.FindChild("Star3").GetChild(0).active = true;
+                endLevelGUI.transform.FindChild("GUI").transform.FindChild("PointLight").transform.animation.Play("animPointLight");
                 end = true;
                 print(RuntimeServices.op_Addition("lvl ", level));
                 level--;
@@ -275,7 +275,7 @@ public class scriptDoor : MonoBehaviour
         totalscore = totalscore * bonus;
         // ShowGUI starts before HighScore is called. Both use the same scaled totalscore.
         StartCoroutine_Auto(ShowGUI());
-        UnityRuntimeServices.Invoke(levelmanager, "HighScore", new object[] { (object)totalscore }, typeof(MonoBehaviour));
+        UnityRuntimeServices.Invoke(levelmanager, "HighScore", new object[] { totalscore }, typeof(MonoBehaviour));
         yield return null;
     }
 

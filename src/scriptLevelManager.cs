@@ -72,7 +72,7 @@ public class scriptLevelManager : MonoBehaviour
 
 	public object labelWidth;
 
-	public Rect comboRect = new Rect((float)50, (float)100, (float)100, (float)20);
+	public Rect comboRect = new Rect(50, 100, 100, 20);
 
 	public GUIStyle comboStyle;
 
@@ -136,26 +136,26 @@ public class scriptLevelManager : MonoBehaviour
 	{
 		EndLevelGUI = GameObject.Find("prefabEndLevelGUI");
 		scriptRaycast.inMenu = false;
-		inputControll = (PlatformInputController) ((Component)player).GetComponent("PlatformInputController");
+		inputControll = (PlatformInputController) player.GetComponent("PlatformInputController");
 		StartCoroutine_Auto(setFont());
 		// On a checkpoint restart the saved state loads after a delay, the listed objects are
 		// hidden, and the matching wrong-way marker is shown.
 		if (scriptPauseMenu.checkpoint)
 		{
 			StartCoroutine_Auto(Load());
-			if ((UnityEngine.Object) objectsToDestroy != (UnityEngine.Object) null)
+			if (objectsToDestroy != null)
 			{
 				objectsToDestroy.SetActiveRecursively(false);
 			}
 			if (firstCheckpoint)
 			{
-				((Component)((Component)GameObject.Find("prefabWrongWay").transform.GetChild(0)).transform).particleEmitter.emit = true;
-				((Component)GameObject.Find("prefabWrongWay").transform.GetChild(1)).active = true;
+				GameObject.Find("prefabWrongWay").transform.GetChild(0).transform.particleEmitter.emit = true;
+				GameObject.Find("prefabWrongWay").transform.GetChild(1).active = true;
 			}
 			else
 			{
-				((Component)((Component)GameObject.Find("prefabWrongWay2").transform.GetChild(0)).transform).particleEmitter.emit = true;
-				((Component)GameObject.Find("prefabWrongWay2").transform.GetChild(1)).active = true;
+				GameObject.Find("prefabWrongWay2").transform.GetChild(0).transform.particleEmitter.emit = true;
+				GameObject.Find("prefabWrongWay2").transform.GetChild(1).active = true;
 			}
 		}
 		font = (Font) Resources.Load("Kelt Caps Freehand");
@@ -188,12 +188,12 @@ public class scriptLevelManager : MonoBehaviour
 		}
 		if (scriptCollectable.showWatch)
 		{
-			object obj = UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(UnityRuntimeServices.GetProperty(EndLevelGUI, "transform"), "Find", new object[1]
+			object slowMoGUI = UnityRuntimeServices.GetProperty(RuntimeServices.Invoke(UnityRuntimeServices.GetProperty(EndLevelGUI, "transform"), "Find", new object[1]
 			{
 				"SlowMoGUI"
 			}), "gameObject");
-			RuntimeServices.SetProperty(obj, "active", true);
-			UnityRuntimeServices.Invoke(obj, "SetActiveRecursively", new object[1]
+			RuntimeServices.SetProperty(slowMoGUI, "active", true);
+			UnityRuntimeServices.Invoke(slowMoGUI, "SetActiveRecursively", new object[1]
 			{
 				true
 			}, typeof(MonoBehaviour));
@@ -217,7 +217,7 @@ public class scriptLevelManager : MonoBehaviour
 		// keeps waiting.
 		while (comboTime != 0 && i == 1)
 		{
-			yield return new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			comboTime--;
 			if (comboTime == 0)
 			{
@@ -253,7 +253,7 @@ public class scriptLevelManager : MonoBehaviour
 		{
 			UnityRuntimeServices.Invoke(typeof(GUI), "Label", new object[3]
 			{
-				new Rect((float)50, (float)50, RuntimeServices.UnboxSingle(labelWidth), (float)20),
+				new Rect(50, 50, RuntimeServices.UnboxSingle(labelWidth), 20),
 				RuntimeServices.InvokeBinaryOperator("op_Addition", "Score ", score),
 				scoreStyle
 			}, typeof(MonoBehaviour));
@@ -262,8 +262,8 @@ public class scriptLevelManager : MonoBehaviour
 		if (showTime)
 		{
 			// Elapsed time since Awake is subtracted from countDownSeconds every GUI pass.
-			object a = RuntimeServices.InvokeBinaryOperator("op_Subtraction", Time.time, startTime);
-			restSeconds = RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Subtraction", countDownSeconds, a));
+			object elapsed = RuntimeServices.InvokeBinaryOperator("op_Subtraction", Time.time, startTime);
+			restSeconds = RuntimeServices.UnboxInt32(RuntimeServices.InvokeBinaryOperator("op_Subtraction", countDownSeconds, elapsed));
 			text = string.Format("{0:00}:{1:00}", displayMinutes, displaySeconds);
 		}
 		if (restSeconds == 60)
@@ -273,8 +273,8 @@ public class scriptLevelManager : MonoBehaviour
 		// once makes the time-up sound play a single time, placed at the player.
 		if (restSeconds == 0 && !once)
 		{
-			((Component)((Component)this).audio).transform.position = ((Component)player).transform.position;
-			((Component)this).audio.Play();
+			audio.transform.position = player.transform.position;
+			audio.Play();
 			once = true;
 		}
 		// Example: 125 seconds left gives 02:05, and 5 seconds over gives 00:05 (drawn red below).
@@ -316,7 +316,7 @@ public class scriptLevelManager : MonoBehaviour
 	{
 		// The intro window shows for wait seconds, unless Update hides it sooner in the menu.
 		doWindow0 = true;
-		yield return new WaitForSeconds((float)wait);
+		yield return new WaitForSeconds(wait);
 		doWindow0 = false;
 	}
 
@@ -341,8 +341,8 @@ public class scriptLevelManager : MonoBehaviour
 			scriptPortal.newHighscore = true;
 			print(RuntimeServices.op_Addition("HIGHSCORE: ", highscore));
 			PlayerPrefs.SetInt(RuntimeServices.op_Addition(Application.loadedLevelName, "highscore"), highscore);
-			yield return new WaitForSeconds((float)3);
-			((Component)GameObject.Find("prefabEndLevelGUI").transform.FindChild("Highscore")).active = true;
+			yield return new WaitForSeconds(3);
+			GameObject.Find("prefabEndLevelGUI").transform.FindChild("Highscore").active = true;
 		}
 	}
 
@@ -350,9 +350,9 @@ public class scriptLevelManager : MonoBehaviour
 	{
 		if (scriptPauseMenu.setPlayer)
 		{
-			yield return new WaitForSeconds((float)1);
+			yield return new WaitForSeconds(1);
 			print("LOAD");
-			UnityRuntimeServices.Invoke(((Component)this).GetComponent("save_load"), "Load", new object[0], typeof(MonoBehaviour));
+			UnityRuntimeServices.Invoke(GetComponent("save_load"), "Load", new object[0], typeof(MonoBehaviour));
 			font = (Font) Resources.Load("Kelt Caps Freehand");
 			scoreStyle.font = font;
 			comboStyle.font = font;
@@ -364,7 +364,7 @@ public class scriptLevelManager : MonoBehaviour
 	public virtual IEnumerator Load()
 	{
 		// The 0.8 second delay lets the level finish setting up before the save is applied.
-		yield return new WaitForSeconds((float)0.8f);
+		yield return new WaitForSeconds(0.8f);
 		UnityRuntimeServices.Invoke(GameObject.Find("prefabLevelManager").GetComponent("save_load"), "Load", new object[0], typeof(MonoBehaviour));
 	}
 

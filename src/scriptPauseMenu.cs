@@ -117,8 +117,8 @@ public class scriptPauseMenu : MonoBehaviour
 		// Field initializers run before this, so windowWidth and windownHeight are still 700 and
 		// 600 here. Integer division on a 1920x1080 screen gives (610, 240, 700, 600). OnGUI
 		// recomputes the rect anyway.
-		windowRect = new Rect(Screen.width / 2 - windowWidth / 2, Screen.height / 2 - windownHeight / 2, (float)windowWidth, (float)windownHeight);
-		windowRect2 = new Rect(Screen.width / 2 - windowWidth / 2, Screen.height / 2 - windownHeight / 2, (float)windowWidth, (float)windownHeight);
+		windowRect = new Rect(Screen.width / 2 - windowWidth / 2, Screen.height / 2 - windownHeight / 2, windowWidth, windownHeight);
+		windowRect2 = new Rect(Screen.width / 2 - windowWidth / 2, Screen.height / 2 - windownHeight / 2, windowWidth, windownHeight);
 	}
 
 	static scriptPauseMenu()
@@ -162,9 +162,8 @@ public class scriptPauseMenu : MonoBehaviour
 		else
 		{
 			myStyleButtonUnAvaible.normal.textColor = new Color32(255, 255, 255, 255);
-			// Converting to UnityEngine.Object applies Unity's null check, so a destroyed or
-			// unassigned texture counts as false.
-			if ((bool)(UnityEngine.Object)backTexture)
+			// Unity's null check makes a destroyed or unassigned texture count as false.
+			if (backTexture)
 			{
 				myStyleButtonUnAvaible.hover.background = (Texture2D)backTexture;
 			}
@@ -351,7 +350,7 @@ public class scriptPauseMenu : MonoBehaviour
 		// turns it back on.
 		RuntimeServices.SetProperty(RuntimeServices.Invoke(UnityRuntimeServices.GetProperty(player, "transform"), "Find", new object[1] { "PlayerRun" }), "active", false);
 		TextStyle.normal.textColor = Color.white;
-		GUI.Label(new Rect(10f, 10f, (float)windowWidth, (float)windownHeight), text.ToString(), myStyleLabel);
+		GUI.Label(new Rect(10f, 10f, windowWidth, windownHeight), text.ToString(), myStyleLabel);
 		if (GUI.Button(buttonRect, "Restart Level", myStyleButton))
 		{
 			scriptTriggerSpikes.isTriggered = false;
@@ -440,12 +439,12 @@ public class scriptPauseMenu : MonoBehaviour
 			// The window is centred from the screen size: 330 and 300 are roughly half of 700 and
 			// 600. On 1920x1080 it sits at (630, 240). width and height are boxed, which is why
 			// dynamic operators are used.
-			windowRect = GUI.Window(0, new Rect(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.InvokeBinaryOperator("op_Division", width, 2), 330)), RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.InvokeBinaryOperator("op_Division", height, 2), 300)), (float)windowWidth, (float)windownHeight), DoWindow0, "Pause", myStyleWindow);
+			windowRect = GUI.Window(0, new Rect(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.InvokeBinaryOperator("op_Division", width, 2), 330)), RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.InvokeBinaryOperator("op_Division", height, 2), 300)), windowWidth, windownHeight), DoWindow0, "Pause", myStyleWindow);
 		}
 		// Both windows use ID 0, so only one should be open at a time.
 		if (doWindow1)
 		{
-			windowRect2 = GUI.Window(0, new Rect(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.InvokeBinaryOperator("op_Division", width, 2), 330)), RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.InvokeBinaryOperator("op_Division", height, 2), 300)), (float)windowWidth, (float)windownHeight), DoWindow1, string.Empty, myStyleWindow);
+			windowRect2 = GUI.Window(0, new Rect(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.InvokeBinaryOperator("op_Division", width, 2), 330)), RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.InvokeBinaryOperator("op_Division", height, 2), 300)), windowWidth, windownHeight), DoWindow1, string.Empty, myStyleWindow);
 		}
 	}
 
