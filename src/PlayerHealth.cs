@@ -103,13 +103,13 @@ public class PlayerHealth : UnityEngine.MonoBehaviour
 		// Only the call that brings hit to 1 counts down.
 		while (timer > 0 && hit == 1)
 		{
-			yield return new UnityEngine.WaitForSeconds(UnityScript.Lang.UnityBuiltins.parseFloat(1));
+			yield return new UnityEngine.WaitForSeconds(1);
 			timer -= 1;
 			if (timer <= 0)
 			{
 				hit2 = true;
 				UnityEngine.MonoBehaviour.print("OK");
-				InvokeRepeating("HealthRegen", UnityScript.Lang.UnityBuiltins.parseFloat(1F), UnityScript.Lang.UnityBuiltins.parseFloat(1F));
+				InvokeRepeating("HealthRegen", 1F, 1F);
 			}
 		}
 		timer = maxTimer;

@@ -85,7 +85,7 @@ public class scriptAttack : MonoBehaviour
 		// The daggerGO prefab needs a scriptDagger on a child, because that script moves its
 		// parent.
 		daggerTemp = (GameObject)Instantiate(daggerGO, thisPosition, Quaternion.identity);
-		((scriptDagger) (scriptDagger) daggerTemp.GetComponentInChildren(typeof(scriptDagger))).DeterminePath(daggerTarget);
+		((scriptDagger) daggerTemp.GetComponentInChildren(typeof(scriptDagger))).DeterminePath(daggerTarget);
 	}
 	
 	public virtual void WaitWhitAttack (){

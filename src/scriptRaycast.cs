@@ -148,7 +148,7 @@ public class scriptRaycast : UnityEngine.MonoBehaviour
             {
                 // A click shoots only when nothing interactable is hovered, no menu is open and
                 // the 1 s cooldown is over.
-                if (UnityEngine.Input.GetMouseButtonDown(0) && hit.transform.tag != "Interactable" && !(bool) scriptRaycast.castedObject && !scriptRaycast.inMenu && this.waitforAttack)
+                if (UnityEngine.Input.GetMouseButtonDown(0) && hit.transform.tag != "Interactable" && !scriptRaycast.castedObject && !scriptRaycast.inMenu && this.waitforAttack)
                 {
                     UnityEngine.MonoBehaviour.print("X3");
                     UnityEngine.MonoBehaviour.print(("CO: " + scriptRaycast.castedObject));

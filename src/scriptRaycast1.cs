@@ -61,7 +61,7 @@ public class scriptRaycast1 : UnityEngine.MonoBehaviour
             }
             else
             {
-                if (UnityEngine.Input.GetMouseButtonDown(0) && hit.transform.tag != "Interactable" && !(bool) scriptRaycast1.castedObject && !scriptRaycast1.inMenu && this.waitforAttack)
+                if (UnityEngine.Input.GetMouseButtonDown(0) && hit.transform.tag != "Interactable" && !scriptRaycast1.castedObject && !scriptRaycast1.inMenu && this.waitforAttack)
                 {
                     scriptRaycast1.castedObject = null;
                     if (Boo.Lang.Runtime.RuntimeServices.ToBool(this.player) && !scriptRaycast1.inMenu)
