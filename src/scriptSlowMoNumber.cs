@@ -7,7 +7,6 @@ public class scriptSlowMoNumber : MonoBehaviour
 
 	public scriptSlowMoNumber()
 	{
-		return;
 	}
 
 	public virtual void Start()
@@ -15,12 +14,10 @@ public class scriptSlowMoNumber : MonoBehaviour
 		// Looked up once at start, so a player spawned or replaced later is never picked up and
 		// Update keeps the old object.
 		player = GameObject.FindGameObjectWithTag("Player");
-		return;
 	}
 
 	public virtual void Update()
 	{
 		((TextMesh) GetComponent("TextMesh")).text = "x " + ((scriptSlowMO) ((GameObject) player).transform.GetComponent("scriptSlowMO")).numberOfClicks;
-		return;
 	}
 }

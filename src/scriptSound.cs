@@ -10,22 +10,18 @@ public class scriptSound : MonoBehaviour
 	static scriptSound()
 	{
 		playerJump = false;
-		return;
 	}
 
 	public scriptSound()
 	{
-		return;
 	}
 
 	public virtual void Start()
 	{
 		audio.Play();
-		return;
 	}
 
 	public virtual void Update()
 	{
-		return;
 	}
 }

@@ -10,17 +10,14 @@ public class scriptSpawnEnemies : MonoBehaviour
 
 	public scriptSpawnEnemies()
 	{
-		return;
 	}
 
 	public virtual void Start()
 	{
-		return;
 	}
 
 	public virtual void Update()
 	{
-		return;
 	}
 
 	public virtual void OnTriggerEnter(Collider other)
@@ -39,6 +36,5 @@ public class scriptSpawnEnemies : MonoBehaviour
 			UnityScript.Lang.UnityRuntimeServices.Invoke(Magi.transform.GetComponent("EnemyAIMagi"), "Spawn", new object[0], typeof(MonoBehaviour));
 			this.active = false;
 		}
-		return;
 	}
 }

@@ -8,7 +8,6 @@ public class scriptSphereDisable : MonoBehaviour
 
 	public scriptSphereDisable()
 	{
-		return;
 	}
 
 	public virtual void Start()
@@ -17,14 +16,11 @@ public class scriptSphereDisable : MonoBehaviour
 		if (scriptPauseMenu.checkpoint)
 		{
 			sphere.active = false;
-			return;
 		}
-		return;
 	}
 
 	public virtual void Update()
 	{
-		return;
 	}
 
 	/// <summary>

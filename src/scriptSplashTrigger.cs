@@ -9,18 +9,15 @@ public class scriptSplashTrigger : MonoBehaviour
 
 	public scriptSplashTrigger()
 	{
-		return;
 	}
 
 	public virtual void Start()
 	{
 		splash = Resources.Load("prefabSplash");
-		return;
 	}
 
 	public virtual void Update()
 	{
-		return;
 	}
 
 	public virtual void OnTriggerEnter(Collider other)
@@ -46,6 +43,5 @@ public class scriptSplashTrigger : MonoBehaviour
 			AudioSource.PlayClipAtPoint(audio.clip, player.transform.position, 0.2f);
 			Instantiate(splash as Object, other.transform.position + new Vector3(0, 2.3f, 0), Quaternion.identity);
 		}
-		return;
 	}
 }

@@ -8,17 +8,14 @@ public class scriptTeleport : MonoBehaviour
 
 	public scriptTeleport()
 	{
-		return;
 	}
 
 	public virtual void Start()
 	{
-		return;
 	}
 
 	public virtual void Update()
 	{
-		return;
 	}
 
 	public virtual void OnTriggerEnter(Collider other)
@@ -28,6 +25,5 @@ public class scriptTeleport : MonoBehaviour
 			active = false;
 			other.transform.position = playerGoTo.transform.position;
 		}
-		return;
 	}
 }

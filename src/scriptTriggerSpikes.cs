@@ -10,22 +10,18 @@ public class scriptTriggerSpikes : MonoBehaviour
 	static scriptTriggerSpikes()
 	{
 		isTriggered = false;
-		return;
 	}
 
 	public scriptTriggerSpikes()
 	{
-		return;
 	}
 
 	public virtual void Start()
 	{
-		return;
 	}
 
 	public virtual void Update()
 	{
-		return;
 	}
 
 	public virtual void OnTriggerEnter(Collider other)
@@ -37,6 +33,5 @@ public class scriptTriggerSpikes : MonoBehaviour
 				UnityScript.Lang.UnityRuntimeServices.Invoke(spike.transform.GetComponent("scriptMovingSpikesSpeed"), "PlayWithDelay", new object[0], typeof(MonoBehaviour));
 			}
 		}
-		return;
 	}
 }
