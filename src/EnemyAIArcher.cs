@@ -234,7 +234,7 @@ using System.Collections.Generic;
     }
    
     
-    //funkcja szukajÄca nastÄpnego waypointa
+    //funkcja szukająca następnego waypointa
     public virtual AutoWayPoint nextWayPoint (AutoWayPoint currentWaypoint) {
     	// This returns the last entry in tab that differs from the current one. With a single
     	// waypoint, the current one is returned.
@@ -281,7 +281,7 @@ using System.Collections.Generic;
 		//walk animation
 		animation.Play("walk");
 	}
-	//nie kasowaÄ - po prostu przy roznych wersjach coroutine moze wystepowaÄ duplikowanie skryptu
+	//nie kasować - po prostu przy roznych wersjach coroutine moze wystepować duplikowanie skryptu
 	public virtual void Main(){
 	}
 }
