@@ -275,19 +275,19 @@ public class scriptSlowMO : MonoBehaviour {
 
 	public virtual void SlowMOAllbutPlayer ()
 	{
-		foreach (GameObject gameObjects in movingObjects) {
+		foreach (GameObject movingObject in movingObjects) {
 			// Speed 1 means normal, so the clip is slowed to 0.3. Any other speed is restored to
 			// 1.
-			if (gameObjects.transform.animation[gameObjects.animation.clip.name].speed == 1) {
-				gameObjects.transform.animation[gameObjects.animation.clip.name].speed = 0.3f;
-				gameObjects.transform.animation.Play();
+			if (movingObject.transform.animation[movingObject.animation.clip.name].speed == 1) {
+				movingObject.transform.animation[movingObject.animation.clip.name].speed = 0.3f;
+				movingObject.transform.animation.Play();
 				vignette = cam.transform.GetComponent("Vignetting");
 				vignette.enabled = true;
 				vignette.intensity = 5;
 				vignette.blur = 2;
 			} else {
-				gameObjects.transform.animation[gameObjects.animation.clip.name].speed = 1;
-				gameObjects.transform.animation.Play();
+				movingObject.transform.animation[movingObject.animation.clip.name].speed = 1;
+				movingObject.transform.animation.Play();
 				vignette.enabled = false;
 			}
 		}
@@ -295,12 +295,12 @@ public class scriptSlowMO : MonoBehaviour {
 
 	public virtual void SlowMOObjectsYouClick ()
 	{
-		foreach (GameObject gameObjects in movingObjects) {
+		foreach (GameObject movingObject in movingObjects) {
 
 			// Objects are matched by name, so two layer-8 objects with the same name count as one
 			// selection; the first match acts and ends the search.
-			if (gameObjects != null && scriptRaycast.castedObject != null && scriptRaycast.castedObject.transform.name == gameObjects.transform.name) {
-				if (IsInArray(gameObjects.transform) == true) {
+			if (movingObject != null && scriptRaycast.castedObject != null && scriptRaycast.castedObject.transform.name == movingObject.transform.name) {
+				if (IsInArray(movingObject.transform) == true) {
 					if (scriptRaycast.castedObject.transform.parent.transform.tag == "Destructible") {
 						foreach (Transform b in scriptRaycast.castedObject.transform.parent.transform.FindChild("mesh")) {
 							print(b);
@@ -308,7 +308,7 @@ public class scriptSlowMO : MonoBehaviour {
 							b.renderer.material.color = customGrey;
 						}
 					}
-					gameObjects.transform.renderer.material.color = new Color32(204, 204, 204, 1);
+					movingObject.transform.renderer.material.color = new Color32(204, 204, 204, 1);
 					numberOfClicks++;
 					// j holds the index that IsInArray found for this object. x is decreased so
 					// the next selection fills the freed slot.
