@@ -170,9 +170,7 @@ using System.Collections.Generic;
 	}
 
 	public virtual IEnumerator Attack () {
-		var isDead = true;
-		
-	if( Health.alive == isDead ) //uses "trick" to disable casting spells after Death
+	if( Health.alive == true ) //uses "trick" to disable casting spells after Death
 		//normal attack, player is not invincible
 		
 	{

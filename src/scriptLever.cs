@@ -82,13 +82,12 @@ public class scriptLever : UnityEngine.MonoBehaviour
 
     public void  ResetCamera()
     {
-        SmoothFollow2D followScript = this.cameraScript;
         object previousTarget = this.tempPlayer;
         if (!(previousTarget is UnityEngine.Transform))
         {
             previousTarget = Boo.Lang.Runtime.RuntimeServices.Coerce(previousTarget, typeof(UnityEngine.Transform));
         }
-        followScript.target = ((UnityEngine.Transform)previousTarget);
+        this.cameraScript.target = ((UnityEngine.Transform)previousTarget);
         Invoke("ResetSpeed", timeOfCameraMovement);
     }
 

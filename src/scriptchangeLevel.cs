@@ -9,10 +9,8 @@ public class scriptchangeLevel : MonoBehaviour {
 	}
 	
 	public virtual void Start () {
-		int a = Application.loadedLevel;
-		a++;
 		// Stored boxed as an object, so F1 loads the build index one past the current level.
-		nextlevel = a;
+		nextlevel = Application.loadedLevel + 1;
 	}
 	
 	public virtual void Update () {
